@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class AutoDeactivateWithPlayer : MonoBehaviour {
+	GameObject player;
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+		if(player==null) {
+			player = GameObject.Find("Player");
+		}
+		if(player.activeSelf==false) {
+			gameObject.SetActive(false);
+		}
+	}
+}
