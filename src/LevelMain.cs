@@ -752,10 +752,10 @@ public class LevelMain : MonoBehaviour {
 				string[] levelData = LoadSave.decodeLevelData (levelDataStr);
 				LoadSave.levelsData [currLevelNum] = new string[LoadSave.TOTAL_LEVEL_SAVE_ITEMS];
 				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_OPEN] = levelData [LoadSave.LVL_OPEN];
-				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_TIMER] = levelData [LoadSave.LVL_OPEN];
-				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_PICKED] = levelData [LoadSave.LVL_OPEN];
-				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_STARS_TOTAL] = levelData [LoadSave.LVL_OPEN];
-				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_SCORE] = levelData [LoadSave.LVL_OPEN];
+				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_TIMER] = levelData [LoadSave.LVL_TIMER];
+				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_PICKED] = levelData [LoadSave.LVL_PICKED];
+				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_STARS_TOTAL] = levelData [LoadSave.LVL_STARS_TOTAL];
+				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_SCORE] = levelData [LoadSave.LVL_SCORE];
 			} else {
 				LoadSave.levelsData [currLevelNum] = new string[LoadSave.TOTAL_LEVEL_SAVE_ITEMS];
 				LoadSave.levelsData [currLevelNum] [LoadSave.LVL_OPEN] = "0";
@@ -944,10 +944,10 @@ public class LevelMain : MonoBehaviour {
                 string[] levelData = LoadSave.decodeLevelData(levelDataStr);
                 LoadSave.levelsData[currLevelNum] = new string[LoadSave.TOTAL_LEVEL_SAVE_ITEMS];
                 LoadSave.levelsData[currLevelNum][LoadSave.LVL_OPEN] = levelData[LoadSave.LVL_OPEN];
-                LoadSave.levelsData[currLevelNum][LoadSave.LVL_TIMER] = levelData[LoadSave.LVL_OPEN];
-                LoadSave.levelsData[currLevelNum][LoadSave.LVL_PICKED] = levelData[LoadSave.LVL_OPEN];
-                LoadSave.levelsData[currLevelNum][LoadSave.LVL_STARS_TOTAL] = levelData[LoadSave.LVL_OPEN];
-                LoadSave.levelsData[currLevelNum][LoadSave.LVL_SCORE] = levelData[LoadSave.LVL_OPEN];
+                LoadSave.levelsData[currLevelNum][LoadSave.LVL_TIMER] = levelData[LoadSave.LVL_TIMER];
+                LoadSave.levelsData[currLevelNum][LoadSave.LVL_PICKED] = levelData[LoadSave.LVL_PICKED];
+                LoadSave.levelsData[currLevelNum][LoadSave.LVL_STARS_TOTAL] = levelData[LoadSave.LVL_STARS_TOTAL];
+                LoadSave.levelsData[currLevelNum][LoadSave.LVL_SCORE] = levelData[LoadSave.LVL_SCORE];
             }
             else
             {
@@ -1141,6 +1141,7 @@ public class LevelMain : MonoBehaviour {
 
         if (AdsTools.checkIfTimeForAds())
         {
+            AdsTools.levelMain = this;
             bool isAd = AdsTools.showInterstitialAd();
             if (!isAd)
             {

@@ -1,0 +1,96 @@
+// Stand-in for the billing store of Unity IAP (UnityEngine.Purchasing), reduced to what
+// IAPManager calls; the restore, an extension in Unity IAP, is a call on the controller here.
+// The store always answers unpaid: a purchase fails ("[store] ... not paid", OnPurchaseFailed)
+// and a restore finds nothing ("[store] restore: nothing to restore").
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Purchasing
+{
+	public enum ProductType { NonConsumable }
+	public enum PurchaseProcessingResult { Complete }
+	public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+	public enum InitializationFailureReason { NoProductsAvailable }
+
+	public class ProductDefinition
+	{
+		public string id;
+	}
+
+	public class Product
+	{
+		public ProductDefinition definition;
+	}
+
+	public class PurchaseEventArgs
+	{
+		public Product purchasedProduct;
+	}
+
+	public interface IStoreListener
+	{
+		void OnInitialized(IStoreController controller);
+		void OnInitializeFailed(InitializationFailureReason error);
+		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args);
+		void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason);
+	}
+
+	public interface IStoreController
+	{
+		void InitiatePurchase(string productId);
+		void RestoreTransactions(Action<bool> callback);
+	}
+
+	public class ConfigurationBuilder
+	{
+		internal readonly List<string> products = new List<string>();
+
+		public static ConfigurationBuilder Instance() { return new ConfigurationBuilder(); }
+
+		public ConfigurationBuilder AddProduct(string id, ProductType type)
+		{
+			products.Add(id);
+			return this;
+		}
+	}
+
+	public static class UnityPurchasing
+	{
+		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
+		{
+			if (builder.products.Count == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
+			else listener.OnInitialized(new UnpaidStore(listener, builder.products));
+		}
+
+		class UnpaidStore : IStoreController
+		{
+			readonly IStoreListener listener;
+			readonly List<string> products;
+
+			public UnpaidStore(IStoreListener listener, List<string> products)
+			{
+				this.listener = listener;
+				this.products = new List<string>(products);
+			}
+
+			public void InitiatePurchase(string productId)
+			{
+				Product product = new Product { definition = new ProductDefinition { id = productId } };
+				if (!products.Contains(productId))
+				{
+					Host.Event("[store] purchase " + productId + ": no such product");
+					listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);
+					return;
+				}
+				Host.Event("[store] purchase " + productId + ": not paid");
+				listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+			}
+
+			public void RestoreTransactions(Action<bool> callback)
+			{
+				Host.Event("[store] restore: nothing to restore");
+				callback(true);
+			}
+		}
+	}
+}
