@@ -34,8 +34,7 @@ public static class LevelScene
 		GameObject player = Kit.Ball("Player", null, new Vector3(0, 0.5f, 2), "Player", GameData.skinDefaultMass);
 		Kit.Audio(player);
 		player.AddComponent<SkinData>().skins = Kit.Mats("skin_", 10);
-		ClickToMove ctm = Clips(player.AddComponent<ClickToMove>());
-		ctm.clickLayerMask = 1;
+		Clips(player.AddComponent<ClickToMove>()).clickLayerMask = 1;
 
 		// Abilities: 0 plain, 2 sly, 3 dark blue (second hit), 4 red (evades).
 		int[] abilities = { 0, 2, 3, 4 };
@@ -109,13 +108,14 @@ public static class LevelScene
 		inv.itemBtn3 = items[2];
 	}
 
-	// An enemy ball of the given ability (tag Enemy): it pushes toward the player every few
-	// seconds when it sees it.
+	// An enemy ball of the given ability (tag Enemy): every several seconds it pushes toward the
+	// player (within a quarter unit) when it sees it.
 	public static Enemy AddEnemy(string name, Vector3 position, int ability)
 	{
 		Enemy e = Kit.Ball(name, null, position, "Enemy", GameData.skinDefaultMass).AddComponent<Enemy>();
 		e.ability = ability;
 		e.impulsePower = 40;
+		e.accuracy = 0.25f;
 		e.actionCounterLimit = 4;
 		e.actionCounterLimitRandomizer = 4;
 		return e;

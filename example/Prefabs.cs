@@ -1,6 +1,6 @@
 // The prefabs the scripts load with Resources.Load, registered as Unity would find them: the
 // score pick info (a UI text), the enemies' warning shield, the drop effect and the player's
-// bonus effects.
+// bonus effects (the two shield effects spin one each way).
 using UnityEngine;
 
 public static class Prefabs
@@ -14,6 +14,7 @@ public static class Prefabs
 		{
 			GameObject go = Kit.Obj(name);
 			go.AddComponent<Renderer>();
+			if (name.StartsWith("PlayerShieldWay")) go.AddComponent<PlayerShield>().dir = name.EndsWith("1") ? 1 : -1;
 			Host.AddPrefab(name, go);
 		}
 		GameObject drop = Kit.Obj("EnemyDropEffect");

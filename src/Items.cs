@@ -24,9 +24,6 @@ public static class Items {
 
 	public static void executePickUp(ItemObject io, Vector3 pos) {
 		initItems();
-		if (io == null || io.itemDataIndex < 0 || io.itemDataIndex >= items.Length) {
-			return;
-		}
 		ItemInfo item = items[io.itemDataIndex];
 		switch (item.actionId) {
 		case "star":
@@ -78,9 +75,6 @@ public static class Items {
 
 	private static void showItemButton(int n) {
 		InventoryManager inv = LevelMain.thisRef.GetComponent<InventoryManager>();
-		if (inv == null) {
-			return;
-		}
 		Button btn = (n == 1) ? inv.itemBtn1 : ((n == 2) ? inv.itemBtn2 : inv.itemBtn3);
 		btn.gameObject.SetActive(true);
 	}
