@@ -9,7 +9,6 @@ public static class ArenaScene
 	{
 		if (arena < 1 || arena > 6) return false;
 		LevelScene.Table(arena);
-		SpecialScenes.ShieldEffects();
 		// Enemy.getRespawnPosition takes one of these (tag ArenaRespawnPoint) and hides its renderer.
 		for (int i = 0; i < 4; i++) Kit.Obj("RespawnPoint" + (i + 1), null, new Vector3(i % 2 * 9 - 4.5f, 0.5f, i / 2 * 4 - 2.5f), "ArenaRespawnPoint").AddComponent<Renderer>();
 		// LevelMain adds an enemy every 3 seconds, up to 30.

@@ -44,6 +44,26 @@ public static class Kit
 		return b;
 	}
 
+	public static void Labels(GameObject parent, string names)
+	{
+		foreach (string n in names.Split(' ')) Label(n, parent.transform);
+	}
+
+	public static GameObject Img(string name, GameObject parent)
+	{
+		GameObject go = Ui(name, parent.transform);
+		go.AddComponent<Image>();
+		return go;
+	}
+
+	public static Button[] Btns(GameObject parent, string names, params UnityAction[] onClick)
+	{
+		string[] n = names.Split(' ');
+		Button[] b = new Button[n.Length];
+		for (int i = 0; i < n.Length; i++) b[i] = Btn(n[i], parent.transform, i < onClick.Length ? onClick[i] : null);
+		return b;
+	}
+
 	public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 	public static Material Mat(string name) { return new Material { name = name }; }
 	public static Sprite Sprite(string name) { return new Sprite { name = name }; }

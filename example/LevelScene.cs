@@ -50,54 +50,54 @@ public static class LevelScene
 
 		LevelMain lm = null;
 		GameObject canvas = Kit.Ui("Canvas", null);
-		Labels(canvas, "ScoreCounter ComboCounterText cameraSettingDesc");
+		Kit.Labels(canvas, "ScoreCounter ComboCounterText cameraSettingDesc");
 		Kit.Label("TimeCounter", canvas.transform).gameObject.AddComponent<TimeCounter>();
-		Img("turn_wait", canvas).transform.localScale = Vector3.zero;
-		Img("cameraSettingPanel", canvas);
+		Kit.Img("turn_wait", canvas).transform.localScale = Vector3.zero;
+		Kit.Img("cameraSettingPanel", canvas);
 		Kit.Ui("cameraSlider", canvas.transform).AddComponent<Slider>();
-		Btns(canvas, "PauseButton cameraAutorotateButton cameraSettingsSave", () => lm.pauseClicked());
-		Button[] items = Btns(canvas, "itemBtn1 itemBtn2 itemBtn3");
+		Kit.Btns(canvas, "PauseButton cameraAutorotateButton cameraSettingsSave", () => lm.pauseClicked());
+		Button[] items = Kit.Btns(canvas, "itemBtn1 itemBtn2 itemBtn3");
 
 		GameObject help = Kit.Ui("LevelStartHelpWindow", canvas.transform);
 		help.AddComponent<LevelDescOkButton>();
-		GameObject helpPanel = Img("LevelStartHelpWindowPanel", help);
-		Labels(helpPanel, "LevelStartHelpWindowPanelDesc");
-		Btns(helpPanel, "OkBtn");
+		GameObject helpPanel = Kit.Img("LevelStartHelpWindowPanel", help);
+		Kit.Labels(helpPanel, "LevelStartHelpWindowPanelDesc");
+		Kit.Btns(helpPanel, "OkBtn");
 
-		GameObject done = Img("LevelCompleteWindow", canvas);
-		Labels(done, "LevelCmpText LevelCmpScoresText rate_game");
-		Img("rate_game_image", done);
-		Btns(done, "LevelCmpNextBtn LevelCmpRestartBtn LevelCmpExitBtn rate_game_button social_cmp_share RemoveAdsBtn");
+		GameObject done = Kit.Img("LevelCompleteWindow", canvas);
+		Kit.Labels(done, "LevelCmpText LevelCmpScoresText rate_game");
+		Kit.Img("rate_game_image", done);
+		Kit.Btns(done, "LevelCmpNextBtn LevelCmpRestartBtn LevelCmpExitBtn rate_game_button social_cmp_share RemoveAdsBtn");
 		for (int i = 1; i <= 5; i++)
 		{
-			ImageLevelCmpStar star = Img("lev_cmp_star_" + i + "_grey", done).AddComponent<ImageLevelCmpStar>();
+			ImageLevelCmpStar star = Kit.Img("lev_cmp_star_" + i + "_grey", done).AddComponent<ImageLevelCmpStar>();
 			star.spriteGrey = Kit.Sprite("star_grey");
 			star.spriteGolden = Kit.Sprite("star_golden");
 		}
-		GameObject soon = Img("levels_soon_panel", done);
-		Labels(soon, "levels_soon_text");
-		Btns(soon, "social_fb social_tw social_vk social_in levels_soon_back", () => lm.socialClick("fb"), () => lm.socialClick("tw"),
+		GameObject soon = Kit.Img("levels_soon_panel", done);
+		Kit.Labels(soon, "levels_soon_text");
+		Kit.Btns(soon, "social_fb social_tw social_vk social_in levels_soon_back", () => lm.socialClick("fb"), () => lm.socialClick("tw"),
 			() => lm.socialClick("vk"), () => lm.socialClick("in"), () => lm.socialBackClick());
-		GameObject info = Img("level_cmp_info_window", done);
-		Labels(info, "level_cmp_info_text");
-		Btns(info, "level_cmp_info_ok_btn");
+		GameObject info = Kit.Img("level_cmp_info_window", done);
+		Kit.Labels(info, "level_cmp_info_text");
+		Kit.Btns(info, "level_cmp_info_ok_btn");
 
 		GameObject pause = Kit.Ui("PauseCanvas", null);
 		Clips(pause.AddComponent<PauseMenu>());
-		Labels(pause, "PauseTitle");
-		Btns(pause, "PauseContinueButton PauseRestartBtn PauseExitBtn PauseSoundBtn PauseMusicBtn PauseCameraButton");
+		Kit.Labels(pause, "PauseTitle");
+		Kit.Btns(pause, "PauseContinueButton PauseRestartBtn PauseExitBtn PauseSoundBtn PauseMusicBtn PauseCameraButton");
 
 		GameObject end = Kit.Ui("LevelEndCanvas", null);
-		Labels(end, "LevelEndHelp");
-		Btns(end, "RestartButton MenuButton SkipLevelBtn", () => lm.restartClicked());
-		GameObject skip = Img("skip_level_ad_panel", end);
-		Labels(skip, "skip_level_text");
-		Btns(skip, "skip_level_yes skip_level_no");
+		Kit.Labels(end, "LevelEndHelp");
+		Kit.Btns(end, "RestartButton MenuButton SkipLevelBtn", () => lm.restartClicked());
+		GameObject skip = Kit.Img("skip_level_ad_panel", end);
+		Kit.Labels(skip, "skip_level_text");
+		Kit.Btns(skip, "skip_level_yes skip_level_no");
 
 		// PremiumWindow adds the listeners of its buttons itself and hides its canvas.
 		GameObject prem = Kit.Ui("PremiumCanvas", null);
-		Labels(prem, "premium_ads_desc premium_skins_desc premium_levels_desc");
-		Btns(prem, "premium_back premium_ok");
+		Kit.Labels(prem, "premium_ads_desc premium_skins_desc premium_levels_desc");
+		Kit.Btns(prem, "premium_back premium_ok");
 		Clips(prem.AddComponent<PremiumWindow>());
 
 		GameObject main = Kit.Obj("_MAIN");
@@ -145,25 +145,5 @@ public static class LevelScene
 		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
 			if (f.FieldType == typeof(AudioClip)) f.SetValue(script, Kit.Clip(f.Name));
 		return script;
-	}
-
-	static void Labels(GameObject parent, string names)
-	{
-		foreach (string n in names.Split(' ')) Kit.Label(n, parent.transform);
-	}
-
-	static GameObject Img(string name, GameObject parent)
-	{
-		GameObject go = Kit.Ui(name, parent.transform);
-		go.AddComponent<Image>();
-		return go;
-	}
-
-	static Button[] Btns(GameObject parent, string names, params UnityAction[] onClick)
-	{
-		string[] n = names.Split(' ');
-		Button[] b = new Button[n.Length];
-		for (int i = 0; i < n.Length; i++) b[i] = Kit.Btn(n[i], parent.transform, i < onClick.Length ? onClick[i] : null);
-		return b;
 	}
 }

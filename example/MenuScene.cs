@@ -9,24 +9,6 @@ using UnityEngine.UI;
 
 public static class MenuScene
 {
-	static void Labels(GameObject parent, string names)
-	{
-		foreach (string n in names.Split(' ')) Kit.Label(n, parent.transform);
-	}
-
-	static GameObject Img(string name, GameObject parent)
-	{
-		GameObject go = Kit.Ui(name, parent.transform);
-		go.AddComponent<Image>();
-		return go;
-	}
-
-	static void Btns(GameObject parent, string names, params UnityAction[] onClick)
-	{
-		string[] n = names.Split(' ');
-		for (int i = 0; i < n.Length; i++) Kit.Btn(n[i], parent.transform, i < onClick.Length ? onClick[i] : null);
-	}
-
 	public static void Build()
 	{
 		AudioClip click = Kit.Clip("button_click");
@@ -47,29 +29,29 @@ public static class MenuScene
 		Kit.Audio(main);
 
 		GameObject hc = Kit.Ui("HomeCanvas", null);
-		Labels(hc, "main_score_text");
-		Img("home_star_image", hc);
+		Kit.Labels(hc, "main_score_text");
+		Kit.Img("home_star_image", hc);
 		// OptionsButton's second listener hides the home canvas, which OptionsMenu.backClick shows again.
-		Btns(hc, "PlayButton OptionsButton HelpButton ExitButton ball_select_btn social_sh trophy_image leaderboard_image",
+		Kit.Btns(hc, "PlayButton OptionsButton HelpButton ExitButton ball_select_btn social_sh trophy_image leaderboard_image",
 			() => home.playClick(), () => { home.optionsClick(); hc.SetActive(false); }, () => home.helpClick(), () => home.exitClick(),
 			() => home.skinClick(), () => home.socialClick("sh"), () => home.achievementClicked(), () => home.leaderboardClicked());
-		GameObject help = Img("main_menu_help_panel", hc);
-		Labels(help, "main_menu_help_text");
-		Btns(help, "main_menu_help_left main_menu_help_right main_menu_help_back",
+		GameObject help = Kit.Img("main_menu_help_panel", hc);
+		Kit.Labels(help, "main_menu_help_text");
+		Kit.Btns(help, "main_menu_help_left main_menu_help_right main_menu_help_back",
 			() => home.mainMenuHelpLeftClick(), () => home.mainMenuHelpRightClick(), () => home.mainMenuHelpBackClick());
 
 		GameObject oc = Kit.Ui("OptionsCanvas", null);
-		Labels(oc, "TextSoundVolume TextMusicVolume TextLanguage TextHelp");
-		Btns(oc, "MusicBtnOff SoundBtnOff HelpBtnOff LanguageEn BackButton RestoreButton",
+		Kit.Labels(oc, "TextSoundVolume TextMusicVolume TextLanguage TextHelp");
+		Kit.Btns(oc, "MusicBtnOff SoundBtnOff HelpBtnOff LanguageEn BackButton RestoreButton",
 			() => home.musicSwitch(), () => home.soundSwitch(), () => home.helpSwitch(), () => home.langSwitch(),
 			() => options.backClick(), () => options.restoreClick());
 
 		GameObject pc = Kit.Ui("PlayCanvas", null);
 		Kit.Audio(pc);
-		Labels(pc, "chooseLevel play_canvas_score play_canvas_stars");
-		Img("play_canvas_star", pc);
-		Img("preloader", pc);
-		Btns(pc, "btn_left btn_right btn_back btn_arena LevelUnlockAllBtn", () => play.playMenuLeftClick(), () => play.playMenuRightClick(),
+		Kit.Labels(pc, "chooseLevel play_canvas_score play_canvas_stars");
+		Kit.Img("play_canvas_star", pc);
+		Kit.Img("preloader", pc);
+		Kit.Btns(pc, "btn_left btn_right btn_back btn_arena LevelUnlockAllBtn", () => play.playMenuLeftClick(), () => play.playMenuRightClick(),
 			() => play.playMenuBackClick(), () => play.playMenuArenaClick(), () => play.unlockAllClick());
 		// lsbN: the level button, the star and the lock are its first three Images (PlayMenu takes
 		// the third as the lock), then the stars label "Text".
@@ -79,32 +61,32 @@ public static class MenuScene
 			LevelSelectButton ls = lsb.AddComponent<LevelSelectButton>();
 			ls.buttonClick = click;
 			Kit.Btn("level0", lsb.transform, () => ls.onClick());
-			Img("star", lsb);
-			Img("lock" + i, lsb);
+			Kit.Img("star", lsb);
+			Kit.Img("lock" + i, lsb);
 			Kit.Label("Text", lsb.transform);
 		}
-		GameObject soon = Img("levels_soon_panel", pc);
-		Labels(soon, "levels_soon_text");
-		Btns(soon, "levels_soon_back", () => play.playMenuSoonBackClick());
+		GameObject soon = Kit.Img("levels_soon_panel", pc);
+		Kit.Labels(soon, "levels_soon_text");
+		Kit.Btns(soon, "levels_soon_back", () => play.playMenuSoonBackClick());
 
 		GameObject sc = Kit.Ui("SkinCanvas", null);
-		Labels(sc, "main_score_text_skin skin_title skin_mass skin_speed_start skin_power skin_desc skin_video_ad_request_text");
-		Img("skin_preview", sc);
-		Img("panel_video_ad_req", sc);
+		Kit.Labels(sc, "main_score_text_skin skin_title skin_mass skin_speed_start skin_power skin_desc skin_video_ad_request_text");
+		Kit.Img("skin_preview", sc);
+		Kit.Img("panel_video_ad_req", sc);
 		for (int i = 0; i < 9; i++)
 		{
-			SkinInfoStar star = Img("skin_star_" + (i / 3 + 1) + "_" + (i % 3 + 1), sc).AddComponent<SkinInfoStar>();
+			SkinInfoStar star = Kit.Img("skin_star_" + (i / 3 + 1) + "_" + (i % 3 + 1), sc).AddComponent<SkinInfoStar>();
 			star.enabledImage = Kit.Sprite("star_on");
 			star.disabledImage = Kit.Sprite("star_off");
 		}
-		Btns(sc, "skin_btn_left skin_btn_right SkinSelectBtn SkinBackBtn SkinUnlockAllBtn skin_ad_yes skin_ad_no",
+		Kit.Btns(sc, "skin_btn_left skin_btn_right SkinSelectBtn SkinBackBtn SkinUnlockAllBtn skin_ad_yes skin_ad_no",
 			() => skins.skinLeftClick(), () => skins.skinRightClick(), () => skins.selectSkinClick(), () => skins.backSkinClick(),
 			() => skins.unlockAllClick(), () => skins.adYesClick(), () => skins.adNoClick());
 
 		// PremiumWindow adds the listeners of its buttons itself.
 		GameObject prem = Kit.Ui("PremiumCanvas", null);
-		Labels(prem, "premium_ads_desc premium_skins_desc premium_levels_desc");
-		Btns(prem, "premium_back premium_ok");
+		Kit.Labels(prem, "premium_ads_desc premium_skins_desc premium_levels_desc");
+		Kit.Btns(prem, "premium_back premium_ok");
 
 		home = hc.AddComponent<HomeMenu>();
 		home.buttonClick = click;

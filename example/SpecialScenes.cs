@@ -9,23 +9,11 @@ public static class SpecialScenes
 {
 	public static void Add(int level)
 	{
-		ShieldEffects();
 		if (level == 1) Tutorial();
 		else Generic();
 		if (level == 30) Lift30();
 		if (level == 40) Lift40();
 		if (level == 42) Fall42();
-	}
-
-	// The player's shield effects (the prefabs "PlayerShieldWay1" and "PlayerShieldWay2") spin
-	// one each way.
-	public static void ShieldEffects()
-	{
-		for (int i = 1; i <= 2; i++)
-		{
-			GameObject p = Resources.Load<GameObject>("PlayerShieldWay" + i);
-			if (p != null && p.GetComponent<PlayerShield>() == null) p.AddComponent<PlayerShield>().dir = 3 - 2 * i;
-		}
 	}
 
 	static GameObject Box(string name, Transform parent, Vector3 position, Vector3 size, string tag = "Untagged")
@@ -58,6 +46,8 @@ public static class SpecialScenes
 			e.ability = i == 2 ? 3 : 0;
 		}
 		foreach (string n in new[] { "arrow1a", "plane2", "plane3" }) Kit.Obj(n).AddComponent<Renderer>();
+		// The part of the table where the tutorial puts the player, its top at y 2.2.
+		Kit.Box("tutorial_table", null, new Vector3(-3.6f, 1.7f, -16.4f), new Vector3(12, 1, 5), "Ground");
 		Kit.Obj("Tutorial").AddComponent<TutorialLevel>();
 	}
 
