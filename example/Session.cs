@@ -84,8 +84,8 @@ public static class Session
 			case "pinch":
 				float d = F(c[1]) / 2;
 				Input.SetTouches(
-					new Touch { position = new Vector2(540, 360), deltaPosition = new Vector2(d, 0), phase = TouchPhase.Moved },
-					new Touch { position = new Vector2(740, 360), deltaPosition = new Vector2(-d, 0), phase = TouchPhase.Moved });
+					new Touch { position = new Vector2(540, 360), deltaPosition = new Vector2(d, 0) },
+					new Touch { position = new Vector2(740, 360), deltaPosition = new Vector2(-d, 0) });
 				Host.Frame();
 				break;
 			case "hit":

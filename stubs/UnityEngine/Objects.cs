@@ -229,8 +229,6 @@ namespace UnityEngine
 		internal IEnumerator routine;
 	}
 
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal readonly List<Transform> children = new List<Transform>();
@@ -283,15 +281,7 @@ namespace UnityEngine
 			set { localRotation = parentTr == null ? value : Quaternion.Inverse(parentTr.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
@@ -305,22 +295,13 @@ namespace UnityEngine
 
 		public void LookAt(Vector3 target, Vector3 worldUp) { rotation = Quaternion.LookRotation(target - position, worldUp); }
 		public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-		public void Rotate(Vector3 eulers, Space space)
-		{
-			if (space == Space.Self) Rotate(eulers);
-			else rotation = Quaternion.Euler(eulers) * rotation;
-		}
 
 		public void Translate(Vector3 t) { position = position + TransformDirection(t); }
-		public void Translate(Vector3 t, Space space) { position = position + (space == Space.Self ? TransformDirection(t) : t); }
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 		public Transform root { get { return parentTr == null ? this : parentTr.root; } }
-		public Transform Find(string n) { return children.FirstOrDefault(c => c.name == n); }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 

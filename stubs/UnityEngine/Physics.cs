@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
+	public enum ForceMode { Force, Impulse }
 
 	public class Rigidbody : Component
 	{
@@ -36,8 +36,6 @@ namespace UnityEngine
 			switch (mode)
 			{
 				case ForceMode.Impulse: return f / mass;
-				case ForceMode.VelocityChange: return f;
-				case ForceMode.Acceleration: return f * Time.deltaTime;
 				default: return f / mass * Time.deltaTime;
 			}
 		}
@@ -64,7 +62,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 
 		// Distance along the ray to the surface, or -1; a ray that starts inside misses.
 		internal virtual float Hit(Ray ray, out Vector3 normal) { normal = Vector3.zero; return -1; }
@@ -137,7 +134,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.GetComponent<Rigidbody>(); } }
 	}
 
 	public struct ContactPoint
@@ -156,8 +152,6 @@ namespace UnityEngine
 		}
 		public GameObject gameObject { get; private set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
-		public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 		public Vector3 relativeVelocity { get; private set; }
 		public ContactPoint[] contacts { get; private set; }
 	}

@@ -12,19 +12,16 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get; private set; }
-		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		internal static void Reset() { timeScale = 1f; deltaTime = 0; time = 0; realtimeSinceStartup = 0; }
+		internal static void Reset() { timeScale = 1f; deltaTime = 0; realtimeSinceStartup = 0; }
 		internal static void Advance()
 		{
 			deltaTime = Host.FrameTime * timeScale;
-			time += deltaTime;
 			realtimeSinceStartup += Host.FrameTime;
 		}
 	}
 
 	public enum KeyCode { None, Escape, P }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
 
@@ -32,7 +29,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public Vector2 deltaPosition;
-		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -114,7 +110,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteAll() { values.Clear(); }
 		public static IEnumerable<KeyValuePair<string, string>> All() { return values.OrderBy(p => p.Key, StringComparer.Ordinal); }
 		public static string GetString(string key, string def = "") { return values.ContainsKey(key) ? values[key] : def; }
 		public static void SetString(string key, string value) { values[key] = value; }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's scene components: Camera (pinhole projection), AudioSource and AudioClip
 // (printed as host events), and the effect and art types that only keep their values
-// (ParticleSystem, Light, Renderer, Material, Mesh, MeshFilter, Sprite, Texture2D, Canvas).
+// (ParticleSystem, Light, Renderer, Material, Mesh, MeshFilter, Sprite, Texture2D).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -44,8 +44,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
-
 		static string Name(AudioClip c) { return c == null ? "none" : c.name; }
 		static string Vol(float v) { return v.ToString("0.###", CultureInfo.InvariantCulture); }
 
@@ -55,16 +53,15 @@ namespace UnityEngine
 		}
 
 		void Music(string what) { Host.Event("[music] " + what + " " + Name(clip) + " " + Vol(volume)); }
-		public void Play() { isPlaying = true; Music("play"); }
-		public void Pause() { isPlaying = false; Music("pause"); }
-		public void Stop() { isPlaying = false; Music("stop"); }
+		public void Play() { Music("play"); }
+		public void Pause() { Music("pause"); }
+		public void Stop() { Music("stop"); }
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class Light : Behaviour
@@ -103,10 +100,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public int width { get; private set; }
 		public int height { get; private set; }
-	}
-
-	public class Canvas : Behaviour
-	{
 	}
 
 	public class NavMeshAgent : Behaviour
