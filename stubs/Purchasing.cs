@@ -9,7 +9,7 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType { NonConsumable }
 	public enum PurchaseProcessingResult { Complete }
-	public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+	public enum PurchaseFailureReason { PaymentDeclined }
 	public enum InitializationFailureReason { NoProductsAvailable }
 
 	public class ProductDefinition
@@ -59,31 +59,19 @@ namespace UnityEngine.Purchasing
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
 			if (builder.products.Count == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-			else listener.OnInitialized(new UnpaidStore(listener, builder.products));
+			else listener.OnInitialized(new UnpaidStore(listener));
 		}
 
 		class UnpaidStore : IStoreController
 		{
 			readonly IStoreListener listener;
-			readonly List<string> products;
 
-			public UnpaidStore(IStoreListener listener, List<string> products)
-			{
-				this.listener = listener;
-				this.products = new List<string>(products);
-			}
+			public UnpaidStore(IStoreListener listener) { this.listener = listener; }
 
 			public void InitiatePurchase(string productId)
 			{
-				Product product = new Product { definition = new ProductDefinition { id = productId } };
-				if (!products.Contains(productId))
-				{
-					Host.Event("[store] purchase " + productId + ": no such product");
-					listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);
-					return;
-				}
 				Host.Event("[store] purchase " + productId + ": not paid");
-				listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+				listener.OnPurchaseFailed(new Product { definition = new ProductDefinition { id = productId } }, PurchaseFailureReason.PaymentDeclined);
 			}
 
 			public void RestoreTransactions(Action<bool> callback)
