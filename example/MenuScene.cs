@@ -17,7 +17,7 @@ public static class MenuScene
 		PlayMenu play = null;
 		OptionsMenu options = null;
 
-		Kit.Audio(Kit.Cam("Main Camera", null, new Vector3(0, 3, -8), Vector3.zero, "MainCamera").gameObject, "menu_theme");
+		Kit.Audio(Kit.Cam("Main Camera", null, new Vector3(0, 3, -8), Vector3.zero, "MainCamera").gameObject, "menu_theme").playOnAwake = true;
 		GameObject sphere = Kit.Obj("Sphere");
 		sphere.AddComponent<Renderer>();
 		sphere.AddComponent<SkinData>().skins = Kit.Mats("skin_", 11);
@@ -32,9 +32,10 @@ public static class MenuScene
 		Kit.Labels(hc, "main_score_text");
 		Kit.Img("home_star_image", hc);
 		// OptionsButton's second listener hides the home canvas, which OptionsMenu.backClick shows again.
-		Kit.Btns(hc, "PlayButton OptionsButton HelpButton ExitButton ball_select_btn social_sh trophy_image leaderboard_image",
+		Kit.Btns(hc, "PlayButton OptionsButton HelpButton ExitButton ball_select_btn social_sh trophy_image leaderboard_image social_fb social_tw social_vk social_in",
 			() => home.playClick(), () => { home.optionsClick(); hc.SetActive(false); }, () => home.helpClick(), () => home.exitClick(),
-			() => home.skinClick(), () => home.socialClick("sh"), () => home.achievementClicked(), () => home.leaderboardClicked());
+			() => home.skinClick(), () => home.socialClick("sh"), () => home.achievementClicked(), () => home.leaderboardClicked(),
+			() => home.socialClick("fb"), () => home.socialClick("tw"), () => home.socialClick("vk"), () => home.socialClick("in"));
 		GameObject help = Kit.Img("main_menu_help_panel", hc);
 		Kit.Labels(help, "main_menu_help_text");
 		Kit.Btns(help, "main_menu_help_left main_menu_help_right main_menu_help_back",

@@ -4,6 +4,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,11 +38,30 @@ public static class Session
 
 	static float F(string s) { return float.Parse(s, Inv); }
 
+	static string Name(UnityEngine.Object o) { return o == null ? "none" : o.name; }
+
+	// What else the screen shows of an object: its rotation, and its sprite, material, light and
+	// field of view where it has them.
+	static string Looks(GameObject go)
+	{
+		string s = " rotation=" + go.transform.rotation;
+		Image image = go.GetComponent<Image>();
+		Renderer renderer = go.GetComponent<Renderer>();
+		Light light = go.GetComponent<Light>();
+		Camera cam = go.GetComponent<Camera>();
+		if (image != null) s += " sprite=" + Name(image.sprite);
+		if (renderer != null) s += " material=" + Name(renderer.material);
+		if (light != null) s += " light=" + light.enabled + " intensity=" + light.intensity.ToString(Inv);
+		if (cam != null) s += " fov=" + cam.fieldOfView.ToString(Inv);
+		return s;
+	}
+
 	public static void Run(params string[] args)
 	{
 		for (int i = 0; i < args.Length; i++)
 		{
-			string[] c = args[i].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			// A name keeps its " (n)" suffix, as in "PredictBreakableIce (1)".
+			string[] c = Regex.Split(args[i], @" +(?!\(\d+\))").Where(w => w.Length > 0).ToArray();
 			if (c.Length == 0) continue;
 			Host.Event("> " + args[i]);
 			int scene = loads;
@@ -65,7 +85,8 @@ public static class Session
 			case "click":
 				go = Active(c[1]);
 				Button b = go == null ? null : go.GetComponentInChildren<Button>();
-				if (b != null && b.interactable && b.enabled) Host.Run(() => b.onClick.Invoke());
+				// A button whose own or a parent's scale is zero cannot be touched.
+				if (b != null && b.interactable && b.enabled && b.transform.lossyScale.x != 0 && b.transform.lossyScale.y != 0) Host.Run(() => b.onClick.Invoke());
 				else if (go != null) Host.Event("[host] " + c[1] + " does not respond");
 				Host.Frame();
 				break;
@@ -104,7 +125,7 @@ public static class Session
 			case "state":
 				go = Host.Objects.FirstOrDefault(o => o.name == c[1]);
 				if (go == null) Host.Event("[host] no object " + c[1]);
-				else Host.Event("[state] " + c[1] + " active=" + go.activeInHierarchy + " position=" + go.transform.position + " scale=" + go.transform.localScale);
+				else Host.Event("[state] " + c[1] + " active=" + go.activeInHierarchy + " position=" + go.transform.position + " scale=" + go.transform.localScale + Looks(go));
 				break;
 			case "prefs":
 				foreach (var p in PlayerPrefs.All()) Host.Event("[prefs] " + p.Key + " = " + p.Value);

@@ -36,14 +36,18 @@ public static class SpecialScenes
 	}
 
 	// The tutorial's balls are the table's four enemies: three blue ones and the dark blue one.
+	// The first stays on the main table; the second waits by the player's spot of step 2 on the
+	// tutorial table, the last two by its spot of step 3.
 	static void Tutorial()
 	{
 		string[] names = { "EnemyBlue1", "EnemyBlue2", "EnemyDarkBlue", "EnemyBlue3" };
+		Vector3[] places = { Vector3.zero, new Vector3(-5.6f, 2.7f, -17.2f), new Vector3(-2.6f, 2.7f, -16.1f), new Vector3(-2.6f, 2.7f, -14.4f) };
 		for (int i = 0; i < names.Length; i++)
 		{
 			Enemy e = GameObject.Find("Enemy" + (i + 1)).GetComponent<Enemy>();
 			e.name = names[i];
 			e.ability = i == 2 ? 3 : 0;
+			if (i > 0) e.transform.position = places[i];
 		}
 		foreach (string n in new[] { "arrow1a", "plane2", "plane3" }) Kit.Obj(n).AddComponent<Renderer>();
 		// The part of the table where the tutorial puts the player, its top at y 2.2.

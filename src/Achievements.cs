@@ -32,7 +32,10 @@ public static class Achievements {
 	// The count is extra when the caller passes one, else value.
 	public static void tryAchieve(int type, int value, int extra = -1) {
 		initAchievements();
-		int count = (extra != -1) ? extra : value;
+		int count = value;
+		if (extra != -1) {
+			count = extra;
+		}
 		foreach (var achievement in achievements[type]) {
 			if (count >= achievement.Key) {
 				Social.ReportProgress(achievement.Value, 100.0, (bool success) => { });

@@ -34,11 +34,8 @@ public static class GameData {
 	public static int[] skinUnlockPrice = new int[11] { 0, 10, 20, 35, 50, 70, 90, 115, 140, 180, 0 };
 	public static int[] skinUnlockPriceDiscount = new int[11] { 0, 6, 14, 25, 36, 50, 64, 82, 100, 128, 0 };
 
-	// Ball i has ability i (see Local's skin_N_desc); the placeholder has none.
+	// Ball i has ability i (see Local's skin_N_desc).
 	public static int getSkinAbility(int skinIndex) {
-		if (skinIndex >= 0 && skinIndex <= 9) {
-			return skinIndex;
-		}
-		return 0;
+		return skinIndex;
 	}
 }

@@ -2,7 +2,6 @@
  * The premium purchase (no ads, all levels and balls) through the billing store. When the store
  * reports the product bought or restored, the game is premium from then on.
  */
-using System;
 using UnityEngine;
 using UnityEngine.Purchasing;
 
@@ -12,11 +11,11 @@ public class IAPManager : MonoBehaviour, IStoreListener {
 	private const string productIdPremium = "premium";
 
 	void Start () {
-		InitializePurchasing();
+		initializePurchasing();
 	}
 
-	private void InitializePurchasing() {
-		if (IsInitialized()) {
+	private void initializePurchasing() {
+		if (isInitialized()) {
 			return;
 		}
 		ConfigurationBuilder builder = ConfigurationBuilder.Instance();
@@ -24,13 +23,13 @@ public class IAPManager : MonoBehaviour, IStoreListener {
 		UnityPurchasing.Initialize(this, builder);
 	}
 
-	private bool IsInitialized() {
+	private bool isInitialized() {
 		return storeController != null;
 	}
 
 	public void BuyNonConsumable() {
-		InitializePurchasing();
-		if (!IsInitialized()) {
+		initializePurchasing();
+		if (!isInitialized()) {
 			Debug.Log("BuyNonConsumable: the store is not initialized");
 			return;
 		}
@@ -38,8 +37,8 @@ public class IAPManager : MonoBehaviour, IStoreListener {
 	}
 
 	public void RestorePurchases() {
-		InitializePurchasing();
-		if (!IsInitialized()) {
+		initializePurchasing();
+		if (!isInitialized()) {
 			Debug.Log("RestorePurchases: the store is not initialized");
 			return;
 		}
@@ -57,11 +56,9 @@ public class IAPManager : MonoBehaviour, IStoreListener {
 	}
 
 	public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args) {
-		if (String.Equals(args.purchasedProduct.definition.id, productIdPremium, StringComparison.Ordinal)) {
-			LoadSave.savePremium(true);
+		if (args.purchasedProduct.definition.id == productIdPremium) {
+			LoadSave.savePremium();
 			HomeMenu.isPremium = true;
-		} else {
-			Debug.Log("ProcessPurchase: unknown product " + args.purchasedProduct.definition.id);
 		}
 		return PurchaseProcessingResult.Complete;
 	}

@@ -13,9 +13,9 @@ public static class Items {
 		if (items != null) {
 			return;
 		}
-		// ap1: the score of a star (LevelMain.scoreStar holds the current one), the seconds of a bonus
+		// ap1: the seconds of a bonus
 		items = new ItemInfo[] {
-			new ItemInfo("star", "Star", true, 0f, "star", "1000", "", ""),
+			new ItemInfo("star", "Star", true, 0f, "star", "", "", ""),
 			new ItemInfo("shield", "Shield", true, 0f, "shield", "5", "", ""),
 			new ItemInfo("mass", "Mass", true, 0f, "mass", "10", "", ""),
 			new ItemInfo("power", "Power", true, 0f, "power", "10", "", "")
@@ -66,7 +66,7 @@ public static class Items {
 
 	// Skin ability 4: power ups last longer.
 	private static float bonusSeconds(ItemInfo item) {
-		float seconds = float.Parse(item.ap1, System.Globalization.CultureInfo.InvariantCulture);
+		float seconds = float.Parse(item.ap1);
 		if (GameData.getSkinAbility(LevelMain.skinIndex) == 4) {
 			seconds *= 1.5f;
 		}
@@ -75,7 +75,14 @@ public static class Items {
 
 	private static void showItemButton(int n) {
 		InventoryManager inv = LevelMain.thisRef.GetComponent<InventoryManager>();
-		Button btn = (n == 1) ? inv.itemBtn1 : ((n == 2) ? inv.itemBtn2 : inv.itemBtn3);
+		Button btn;
+		if (n == 1) {
+			btn = inv.itemBtn1;
+		} else if (n == 2) {
+			btn = inv.itemBtn2;
+		} else {
+			btn = inv.itemBtn3;
+		}
 		btn.gameObject.SetActive(true);
 	}
 }

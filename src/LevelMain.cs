@@ -414,6 +414,8 @@ public class LevelMain : MonoBehaviour {
         setCameraZPosition(cameraDistanceSetting);
 
         Help.getRandomHelp();
+        LevelMain.scoreStarCombo = 250;
+        LevelMain.scoreStar = 1000;
         int skinAbil = GameData.getSkinAbility(LevelMain.skinIndex);
         if (skinAbil == 6)
         {

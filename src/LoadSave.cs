@@ -29,10 +29,14 @@ public static class LoadSave {
 	public static float lastAdTime = -1f;
 
 	public static string[] decodeLevelData(string data) {
-		string[] fields = (data == null) ? new string[0] : data.Split(SEPARATOR);
+		string[] fields = data.Split(SEPARATOR);
 		string[] result = new string[TOTAL_LEVEL_SAVE_ITEMS];
 		for (int i = 0; i < TOTAL_LEVEL_SAVE_ITEMS; i++) {
-			result[i] = (i < fields.Length && fields[i] != string.Empty) ? fields[i] : "0";
+			if (i < fields.Length && fields[i] != string.Empty) {
+				result[i] = fields[i];
+			} else {
+				result[i] = "0";
+			}
 		}
 		return result;
 	}
@@ -42,17 +46,13 @@ public static class LoadSave {
 	}
 
 	private static int field(string key, int index) {
-		int value = 0;
-		int.TryParse(loadRecord(key)[index], out value);
-		return value;
+		return int.Parse(loadRecord(key)[index]);
 	}
 
 	public static void loadLevels(int page) {
 		int from = page * levelsPerPage;
 		for (int i = from; i < from + levelsPerPage && i < totalLevels; i++) {
-			if (i >= 0) {
-				levelsData[i] = loadRecord("lvl" + i);
-			}
+			levelsData[i] = loadRecord("lvl" + i);
 		}
 		for (int i = 0; i < TOTAL_ARENAS; i++) {
 			arenaData[i] = loadRecord("arena" + i);
@@ -102,7 +102,11 @@ public static class LoadSave {
 		int sum = 0;
 		for (int i = 0; i < totalLevels; i++) {
 			int stars = field("lvl" + i, LVL_STARS_TOTAL);
-			sum += (stars == 0) ? 5 : stars;
+			if (stars == 0) {
+				sum += 5;
+			} else {
+				sum += stars;
+			}
 		}
 		return sum;
 	}
@@ -117,7 +121,7 @@ public static class LoadSave {
 
 	// Finishing the last level of each block of eight (index 7, 15, ... 47) opens arena 0-5.
 	public static int isUnblockArena(int levelIndex) {
-		if (levelIndex >= 0 && levelIndex % 8 == 7 && levelIndex / 8 < TOTAL_ARENAS) {
+		if (levelIndex % 8 == 7) {
 			return levelIndex / 8;
 		}
 		return -1;
@@ -132,6 +136,13 @@ public static class LoadSave {
 		PlayerPrefs.Save();
 	}
 
+	private static float volumeOf(string setting) {
+		if (setting == "off") {
+			return 0f;
+		}
+		return 1f;
+	}
+
 	private static void saveString(string key, string value) {
 		PlayerPrefs.SetString(key, value);
 		PlayerPrefs.Save();
@@ -139,24 +150,24 @@ public static class LoadSave {
 
 	public static string loadMusic() {
 		string setting = PlayerPrefs.GetString("music", "on");
-		SoundManager.globMusicVol = (setting == "off") ? 0f : 1f;
+		SoundManager.globMusicVol = volumeOf(setting);
 		return setting;
 	}
 
 	public static void saveMusic(string setting) {
 		saveString("music", setting);
-		SoundManager.globMusicVol = (setting == "off") ? 0f : 1f;
+		SoundManager.globMusicVol = volumeOf(setting);
 	}
 
 	public static string loadSound() {
 		string setting = PlayerPrefs.GetString("sound", "on");
-		SoundManager.globSoundVol = (setting == "off") ? 0f : 1f;
+		SoundManager.globSoundVol = volumeOf(setting);
 		return setting;
 	}
 
 	public static void saveSound(string setting) {
 		saveString("sound", setting);
-		SoundManager.globSoundVol = (setting == "off") ? 0f : 1f;
+		SoundManager.globSoundVol = volumeOf(setting);
 	}
 
 	public static string loadHelp() {
@@ -230,8 +241,8 @@ public static class LoadSave {
 		return PlayerPrefs.GetInt("premium", 0) == 1;
 	}
 
-	public static void savePremium(bool premium) {
-		PlayerPrefs.SetInt("premium", premium ? 1 : 0);
+	public static void savePremium() {
+		PlayerPrefs.SetInt("premium", 1);
 		PlayerPrefs.Save();
 	}
 }

@@ -3,14 +3,13 @@
 // The store always answers unpaid: a purchase fails ("[store] ... not paid", OnPurchaseFailed)
 // and a restore finds nothing ("[store] restore: nothing to restore").
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
 	public enum ProductType { NonConsumable }
 	public enum PurchaseProcessingResult { Complete }
 	public enum PurchaseFailureReason { PaymentDeclined }
-	public enum InitializationFailureReason { NoProductsAvailable }
+	public enum InitializationFailureReason { }
 
 	public class ProductDefinition
 	{
@@ -43,23 +42,16 @@ namespace UnityEngine.Purchasing
 
 	public class ConfigurationBuilder
 	{
-		internal readonly List<string> products = new List<string>();
-
 		public static ConfigurationBuilder Instance() { return new ConfigurationBuilder(); }
 
-		public ConfigurationBuilder AddProduct(string id, ProductType type)
-		{
-			products.Add(id);
-			return this;
-		}
+		public ConfigurationBuilder AddProduct(string id, ProductType type) { return this; }
 	}
 
 	public static class UnityPurchasing
 	{
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
-			if (builder.products.Count == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-			else listener.OnInitialized(new UnpaidStore(listener));
+			listener.OnInitialized(new UnpaidStore(listener));
 		}
 
 		class UnpaidStore : IStoreController

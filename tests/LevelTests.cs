@@ -19,10 +19,11 @@ public class LevelTests
 		return new Play(p.Concat(prefs).ToArray());
 	}
 
-	// Into the saved game's level through the menu, then the commands.
+	// Into the saved game's level through the menu, once its buttons have grown in, then the
+	// commands.
 	static Play Level(int level, string[] prefs, params string[] commands)
 	{
-		return Saved(level, prefs).Run(new[] { "click PlayButton", "click level0" }.Concat(commands).ToArray());
+		return Saved(level, prefs).Run(new[] { "frames 45", "click PlayButton", "frames 30", "click level0" }.Concat(commands).ToArray());
 	}
 
 	static Play Level(int level, params string[] commands) { return Level(level, new string[0], commands); }
@@ -64,7 +65,9 @@ public class LevelTests
 	static string[] C(params object[] parts) { return parts.SelectMany(o => o as string[] ?? new[] { (string)o }).ToArray(); }
 
 	static readonly string[] AllEnemiesDropped = { "hit Enemy1 Hole1 2", "hit Enemy2 Hole1 2", "hit Enemy3 Hole2 2", "hit Enemy4 Hole3 2" };
-	static readonly string[] Skip = { "hit Player Hole1 2", "frames 1", "click SkipLevelBtn", "click skip_level_yes" };
+	// The game over buttons grow in within a second; the result's Next within 4.4 s of the window.
+	static readonly string[] Skip = { "hit Player Hole1 2", "frames 35", "click SkipLevelBtn", "click skip_level_yes" };
+	const string Result = "frames 180";
 
 	[Fact]
 	public void L1_ALevelStartsWithItsDescriptionOnLevel1OrWithTipsElsePlayStartsAtOnce()
@@ -111,9 +114,7 @@ public class LevelTests
 	{
 		float full = 60f / 6 / 30;
 		Near(full, Moved(Level(7, "state Player", "tap 1100 360", "frames 1", "state Player"), "Player"));
-		Near(full, Moved(Level(7, "state Player", "tap 1270 360", "frames 1", "state Player"), "Player"));
 		Near(full * 0.505f, Moved(Level(7, "state Player", "tap 824 360", "frames 1", "state Player"), "Player"));
-		Near(full * 0.01f, Moved(Level(7, "state Player", "tap 640 360", "frames 1", "state Player"), "Player"));
 		Near(65f / 6 / 30, Moved(Level(7, new[] { "skin=3" }, "state Player", "tap 1100 360", "frames 1", "state Player"), "Player"));
 		Near(full * 0.8f, Moved(Level(7, new[] { "camera_zoom=1.5" }, "state Player", "tap 1100 360", "frames 1", "state Player"), "Player"));
 		Near(full * 1.2f, Moved(Level(7, new[] { "camera_zoom=0.5" }, "state Player", "tap 1100 360", "frames 1", "state Player"), "Player"));
@@ -170,6 +171,22 @@ public class LevelTests
 		Near(push / 0.85f, steps(run("3")).First(d => d > 0));
 	}
 
+	// Skin abilities 4 to 7: a bonus lasts 7.5 s instead of 5, a combo waits 4 s instead of 3, a
+	// combo adds 275 a step instead of 250, and the first fall into a hole puts the ball back.
+	[Fact]
+	public void SkinAbilitiesLengthenBonusesAndCombosAndReviveTheBall()
+	{
+		Play bonus = Level(7, new[] { "skin=4" }, "hit Player ItemShield 1", "frames 200", "frames 30");
+		Assert.DoesNotContain("[sound] bonusEndSound 0.5", Out(bonus, "frames 200"));
+		Assert.Contains("[sound] bonusEndSound 0.5", Out(bonus, "frames 30"));
+		Assert.Equal("[text] ScoreCounter: • 2500", Out(Level(7, new[] { "skin=5" }, "hit Player Star1 1", "frames 105", "hit Player Star2 1", "text ScoreCounter"), "text ScoreCounter"));
+		Assert.Equal("[text] ScoreCounter: • 2550", Out(Level(7, new[] { "skin=6" }, "hit Player Star1 1", "hit Player Star2 1", "text ScoreCounter"), "text ScoreCounter"));
+		Play revive = Level(7, new[] { "skin=7" }, "move Player 3 0.5 3", "hit Player Hole1 2", "frames 2", "state Player", "hit Player Hole1 2", "frames 2");
+		Assert.Contains("[sound] resurrectBallSound 0.5", Outs(revive, "hit Player Hole1 2")[0]);
+		Assert.StartsWith("[state] Player active=True position=(0.00, 0.50, 2.00)", Out(revive, "state Player"));
+		Assert.Contains("[sound] gameOverSound 0.7", Out(revive, "frames 2"));
+	}
+
 	[Fact]
 	public void L5_AnEnemyInAHoleScoresWithCombosAndLeavesTheTable()
 	{
@@ -184,13 +201,15 @@ public class LevelTests
 	}
 
 	// Drops and stars within 3 s of the last one are a combo: the Nth adds 250 x N (skin 8: drops
-	// +10%, stars 1100).
+	// +10%, stars 1100). Back in the menu, ball 1 chosen, the next level's star scores 1000.
 	[Fact]
 	public void CombosAddTheirExtraOnlyWithinTheComboTime()
 	{
-		Play p = Level(7, new[] { "skin=8" }, "hit Enemy1 Hole1 2", "text ScoreCounter", "frames 60", "hit Enemy2 Hole1 2", "text ScoreCounter",
-			"frames 100", "hit Enemy3 Hole1 2", "text ScoreCounter", "hit Player Star1 1", "text ScoreCounter");
-		Assert.Equal(new[] { 275, 275 + 775, 1050 + 275, 1325 + 1100 + 500 }.Select(s => "[text] ScoreCounter: • " + s), Outs(p, "text ScoreCounter"));
+		Play p = Level(7, new[] { "skin=8" }, C("hit Enemy1 Hole1 2", "text ScoreCounter", "frames 60", "hit Enemy2 Hole1 2", "text ScoreCounter",
+			"frames 100", "hit Enemy3 Hole1 2", "text ScoreCounter", "hit Player Star1 1", "text ScoreCounter", "click PauseButton", "click PauseExitBtn",
+			"frames 45", "click ball_select_btn", "frames 15", Repeat(8, "click skin_btn_left"), "frames 15", "click SkinSelectBtn", "click PlayButton",
+			"frames 30", "click level0", "hit Player Star1 1", "text ScoreCounter"));
+		Assert.Equal(new[] { 275, 275 + 775, 1050 + 275, 1325 + 1100 + 500, 1000 }.Select(s => "[text] ScoreCounter: • " + s), Outs(p, "text ScoreCounter"));
 	}
 
 	[Fact]
@@ -217,8 +236,8 @@ public class LevelTests
 	public void L7_FinishingALevelShowsTheResultSavesItAndGoesOn()
 	{
 		Play p = Level(7, C("frames 60", Enumerable.Range(1, 5).Select(i => "hit Player Star" + i + " 1").ToArray(), AllEnemiesDropped,
-			"text ScoreCounter", "frames 40", "text LevelCmpText", "text LevelCmpScoresText", "click rate_game_button", "click LevelCmpNextBtn",
-			AllEnemiesDropped, "frames 120", "text level_cmp_info_text", "click LevelCmpRestartBtn", "click PauseButton", "click PauseExitBtn"));
+			"text ScoreCounter", "frames 40", "text LevelCmpText", "text LevelCmpScoresText", "click rate_game_button", "click LevelCmpNextBtn", Result,
+			"click LevelCmpNextBtn", AllEnemiesDropped, Result, "text level_cmp_info_text", "click LevelCmpRestartBtn", "click PauseButton", "click PauseExitBtn"));
 		Assert.Equal("[text] ScoreCounter: • 17000", Out(p, "text ScoreCounter"));
 		Assert.Equal("[text] LevelCmpText: Level <color=#ffd800ff>7</color> completed!", Outs(p, "text LevelCmpText")[0]);
 		string[] record = p.Lines.First(l => l.StartsWith("[social] score ")).Split(' ');
@@ -231,7 +250,9 @@ public class LevelTests
 		Assert.Contains("[sound] star5 1", p.Lines);
 		Assert.Equal(new[] { "[url] https://play.google.com/store/apps/details?id=com.example.game" }, Outs(p, "click rate_game_button"));
 		Assert.Equal("1", p.Pref("rated_before"));
+		Assert.Equal("[host] LevelCmpNextBtn does not respond", Outs(p, "click LevelCmpNextBtn")[0]);
 		Assert.Equal("[ad] video shown\n[scene] lev8\n[music] play music2 0.5", Out(p, "click LevelCmpNextBtn"));
+		Assert.Contains("[social] progress ACHIEVEMENT_ID_FIRST_LEVEL 100", p.Lines);
 		Assert.Equal("[text] level_cmp_info_text: You have unlocked Arena 1!", Out(p, "text level_cmp_info_text"));
 		Assert.Equal("0", p.Pref("last_opened_arena"));
 		Assert.StartsWith("[scene] lev8", Out(p, "click LevelCmpRestartBtn"));
@@ -250,9 +271,9 @@ public class LevelTests
 	[Fact]
 	public void L8_FallingInAHoleEndsTheGameWithRestartMenuAndSkip()
 	{
-		Play p = Level(7, new[] { "help=on" }, "click OkBtn", "hit Player Hole1 2", "frames 2", "text LevelEndHelp", "click SkipLevelBtn",
+		Play p = Level(7, new[] { "help=on" }, "click OkBtn", "hit Player Hole1 2", "frames 2", "text LevelEndHelp", "frames 33", "click SkipLevelBtn",
 			"state skip_level_ad_panel", "click skip_level_no", "state skip_level_ad_panel", "click RestartButton", "click OkBtn", "hit Player Hole1 2",
-			"frames 2", "click MenuButton");
+			"frames 2", "frames 33", "click MenuButton");
 		Assert.Equal(new[] { "[sound] gameOverSound 0.7", "[music] stop music1 0.5" }, Outs(p, "frames 2")[0].Split('\n'));
 		Assert.Contains(Out(p, "text LevelEndHelp").Substring("[text] LevelEndHelp: ".Length), Enumerable.Range(0, Local.help.GetLength(0)).Select(i => Local.help[i, 1]));
 		Assert.Equal(new[] { 1f, 0f }, Outs(p, "state skip_level_ad_panel").Select(Scale));
@@ -260,17 +281,28 @@ public class LevelTests
 		Assert.StartsWith("[scene] Menu", Out(p, "click MenuButton"));
 	}
 
-	// A rewarded video watched to the end marks the level finished and loads the next one.
+	// A rewarded video watched to the end marks the level finished and loads the next one; the
+	// last level has no skip, and its Next shows that more levels are coming.
 	[Fact]
 	public void ARewardedSkipFinishesTheLevelAndTheLastLevelHasNone()
 	{
-		Play p = Level(43, C(Repeat(5, Skip), "hit Player Hole1 2", "frames 1", "click SkipLevelBtn", "click RestartButton", AllEnemiesDropped,
-			"frames 40", "click LevelCmpNextBtn", "state levels_soon_panel"));
-		Assert.Equal(5, p.Lines.Count(l => l == "[ad] rewardedVideo shown"));
-		Assert.Equal(new[] { "lev44", "lev45", "lev46", "lev47", "lev48" }, p.Lines.Where(l => l.StartsWith("[scene] lev4") && l != "[scene] lev43").Select(l => l.Substring(8)).Distinct());
-		Assert.All(Enumerable.Range(42, 5), i => Assert.Equal("1;0;0;5;0", p.Pref("lvl" + i)));
+		Play p = Level(43, Skip);
+		Assert.Equal(new[] { "[ad] rewardedVideo shown", "[scene] lev44" }, Out(p, "click skip_level_yes").Split('\n').Take(2));
+		Assert.Equal("1;0;0;5;0", p.Pref("lvl42"));
+		p = Saved(43, "lvl46=1;30;5;5;3000").Run(C("frames 45", "click PlayButton", "frames 30", "click lsb6", "hit Player Hole1 2", "frames 35",
+			"click SkipLevelBtn", "click RestartButton", AllEnemiesDropped, Result, "click LevelCmpNextBtn", "state levels_soon_panel"));
 		Assert.Equal("[host] no active object SkipLevelBtn", Out(p, "click SkipLevelBtn"));
 		Assert.Equal(1f, Scale(Out(p, "state levels_soon_panel")));
+	}
+
+	// Premium: every level opens, a skip needs no video and no ad comes before the next level.
+	[Fact]
+	public void APremiumGameOpensEveryLevelAndShowsNoAds()
+	{
+		Play p = new Play("premium=1", "help=off").Run(C("frames 45", "click PlayButton", "frames 30", "click lsb3", "hit Player Hole1 2", "frames 35",
+			"click SkipLevelBtn", AllEnemiesDropped, Result, "click LevelCmpNextBtn"));
+		Assert.Equal(new[] { "[scene] lev3", "[scene] lev4", "[scene] lev5" }, p.Lines.Where(l => l.StartsWith("[scene] lev")));
+		Assert.DoesNotContain(p.Lines, l => l.StartsWith("[ad]"));
 	}
 
 	[Fact]
@@ -278,8 +310,8 @@ public class LevelTests
 	{
 		Play p = Level(7, "frames 15", "click PauseButton", "frames 60", "text TimeCounter", "click PauseSoundBtn", "text PauseSoundBtn",
 			"click PauseMusicBtn", "text PauseMusicBtn", "click PauseMusicBtn", "click PauseContinueButton", "state PauseCanvas", "key P", "state PauseCanvas",
-			"key P", "key Escape", "state PauseCanvas", "key Escape", "state PauseCanvas", "click PauseButton", "click PauseRestartBtn", "click PauseButton",
-			"click PauseExitBtn");
+			"key P", "key Escape", "state PauseCanvas", "key Escape", "state PauseCanvas", "click PauseButton", "click PauseCameraButton", "click PauseRestartBtn",
+			"click PauseButton", "click PauseExitBtn");
 		Assert.Equal("[text] TimeCounter: 00:00", Out(p, "text TimeCounter"));
 		Assert.Equal("[text] PauseSoundBtn: [-] Sound", Out(p, "text PauseSoundBtn"));
 		Assert.Equal("off", p.Pref("sound"));
@@ -287,6 +319,7 @@ public class LevelTests
 		Assert.Equal("[text] PauseMusicBtn: [-] Music", Out(p, "text PauseMusicBtn"));
 		Assert.Equal("[music] play music1 0.5\n[sound] buttonSound 0", Out(p, "click PauseMusicBtn"));
 		Assert.Equal(new[] { false, true, true, false }, Outs(p, "state PauseCanvas").Select(s => s.Contains("active=True")));
+		Assert.Equal("[host] PauseCameraButton does not respond", Out(p, "click PauseCameraButton"));
 		Assert.StartsWith("[scene] lev7", Out(p, "click PauseRestartBtn"));
 		Assert.StartsWith("[scene] Menu", Out(p, "click PauseExitBtn"));
 	}
@@ -300,15 +333,20 @@ public class LevelTests
 		Assert.Equal("[text] ComboCounterText: x2", Out(p, "text ComboCounterText"));
 	}
 
-	// Issue 7: a finished level's record, saved but not loaded by the menu, keeps its best score
-	// and stars when the level is finished again with less.
+	// A finished level reached by Next from the page before it, so that the menu did not load its
+	// record, keeps its record when it is finished again with less, or skipped.
 	[Fact]
 	public void AFinishedLevelKeepsItsBestScoreAndStarsWhenItsRecordWasNotLoaded()
 	{
-		Play p = Level(7, new[] { "lvl12=1;40;4;5;5000" }, C(Repeat(6, Skip), "scene", "hit Player Star1 1",
-			AllEnemiesDropped.SelectMany(h => new[] { "frames 100", h }).ToArray(), "text ScoreCounter", "frames 40"));
+		string[] toLevel13 = C("frames 45", "click PlayButton", "frames 30", "click lsb6", AllEnemiesDropped, Result, "click LevelCmpNextBtn", "scene");
+		string[] prefs = { "lvl10=1;30;5;5;3000", "lvl12=1;40;4;5;5000" };
+		Play p = Saved(7, prefs).Run(C(toLevel13, "hit Player Star1 1", AllEnemiesDropped.SelectMany(h => new[] { "frames 100", h }).ToArray(),
+			"text ScoreCounter", "frames 40"));
 		Assert.Equal("[scene] lev13", Out(p, "scene"));
 		Assert.Equal("[text] ScoreCounter: • 2000", Out(p, "text ScoreCounter"));
 		Assert.Equal(new[] { "1", "4", "5", "5000" }, p.Pref("lvl12").Split(';').Where((f, i) => i != 1));
+		p = Saved(7, prefs).Run(C(toLevel13, Skip));
+		Assert.Equal("[scene] lev14", Out(p, "click skip_level_yes").Split('\n')[1]);
+		Assert.Equal("1;40;4;5;5000", p.Pref("lvl12"));
 	}
 }

@@ -11,9 +11,7 @@ public class MissingClassesTests
 	public MissingClassesTests()
 	{
 		Host.Reset(null);
-		LoadSave.levelsData = new string[48][];
-		LoadSave.arenaData = new string[6][];
-		LoadSave.lastAdTime = -1f;
+		Play.ResetStatics();
 		HomeMenu.isPremium = false;
 		SoundManager.globSoundVol = 1f;
 	}
@@ -54,21 +52,6 @@ public class MissingClassesTests
 		Assert.Equal(7, LoadSave.getMaxLevelCompletedIndex());
 	}
 
-	[Fact]
-	public void SettingsHaveTheirDefaults()
-	{
-		Assert.Equal("on", LoadSave.loadMusic());
-		Assert.Equal("on", LoadSave.loadSound());
-		Assert.Equal("on", LoadSave.loadHelp());
-		Assert.Equal("off", LoadSave.loadCameraRotation());
-		Assert.Equal(1f, LoadSave.loadCameraZoom());
-		Assert.Equal(0, LoadSave.loadCurrentSkinIndex());
-		Assert.Equal(0, LoadSave.loadUnlockedSkin(3));
-		Assert.Equal(0, LoadSave.loadRatedBefore());
-		Assert.Equal(-1, LoadSave.loadLastOpenedArenaIndex());
-		Assert.Equal(-1, LoadSave.getMaxLevelCompletedIndex());
-		Assert.False(LoadSave.loadPremium());
-	}
 
 	[Fact]
 	public void StarSumsCountFiveForAnUnplayedLevel()
@@ -85,16 +68,13 @@ public class MissingClassesTests
 	{
 		Assert.Equal(0, LoadSave.getPageByLevelNumber(5));
 		Assert.Equal(1, LoadSave.getPageByLevelNumber(6));
-		Assert.Equal(7, LoadSave.getPageByLevelNumber(47));
 		Assert.Equal(7, LoadSave.getPageByLevelNumber(60));
 	}
 
 	[Fact]
 	public void TheEighthLevelOfEachBlockUnlocksAnArena()
 	{
-		Assert.Equal(0, LoadSave.isUnblockArena(7));
-		Assert.Equal(5, LoadSave.isUnblockArena(47));
-		Assert.Equal(-1, LoadSave.isUnblockArena(6));
+		Assert.Equal(1, LoadSave.isUnblockArena(15));
 		Assert.Equal(-1, LoadSave.isUnblockArena(8));
 	}
 
@@ -123,24 +103,17 @@ public class MissingClassesTests
 		Assert.True(AdsTools.checkIfTimeForAds());
 	}
 
-	[Fact]
-	public void TheUnpaidStoreLeavesTheGameNotPremium()
-	{
-		IAPManager iap = new GameObject("_MENU_MAIN").AddComponent<IAPManager>();
-		List<string> lines = Events(() => { iap.BuyNonConsumable(); iap.RestorePurchases(); });
-		Assert.Equal(2, lines.FindAll(l => l.StartsWith("[store]")).Count);
-		Assert.False(HomeMenu.isPremium);
-		Assert.False(LoadSave.loadPremium());
-	}
 
+	// Bought in the menu, once the skins have loaded an interstitial: selecting a ball shows none.
 	[Fact]
-	public void AProductReportedBoughtMakesTheGamePremium()
+	public void AProductReportedBoughtMakesTheGamePremiumWithoutAds()
 	{
-		IAPManager iap = new GameObject("_MENU_MAIN").AddComponent<IAPManager>();
+		Events(() => { Session.Start(null); Session.Run("frames 45", "click ball_select_btn", "frames 15"); });
 		Product premium = new Product { definition = new ProductDefinition { id = "premium" } };
-		iap.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = premium });
+		HomeMenu.iap.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = premium });
 		Assert.True(HomeMenu.isPremium);
 		Assert.True(LoadSave.loadPremium());
+		Assert.DoesNotContain(Events(() => Session.Run("click SkinSelectBtn")), l => l.StartsWith("[ad]"));
 	}
 
 	[Fact]

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -46,6 +47,19 @@ public class Play
 	{
 		int i = Lines.LastIndexOf("> " + command);
 		return Lines.Skip(i + 1).ToList();
+	}
+
+	// The in-process tests share the game's statics: LoadSave's records and LevelMain's values,
+	// taken before any test runs the game in process, start as in a new run.
+	static readonly Dictionary<FieldInfo, object> fresh = typeof(LoadSave).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+		.Concat(typeof(LevelMain).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral).ToDictionary(f => f, f => Copy(f.GetValue(null)));
+
+	static object Copy(object value) { Array a = value as Array; return a == null ? value : a.Clone(); }
+
+	public static void ResetStatics()
+	{
+		foreach (KeyValuePair<FieldInfo, object> f in fresh) f.Key.SetValue(null, Copy(f.Value));
 	}
 
 	public bool Has(string line) { return Lines.Contains(line); }

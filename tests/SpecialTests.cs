@@ -14,7 +14,9 @@ using Xunit;
 public class SpecialTests
 {
 	static readonly string[] Arena = { "last_opened_arena=0" }, Lev30 = { "latest_level=29", "lvl28=1" }, Lev40 = { "latest_level=39", "lvl40=1" };
-	static readonly string[] ToArena = { "click PlayButton", "click btn_arena", "click lsb1", "frames 30" };
+	// The menu's buttons grow in before a player can press them.
+	static readonly string[] ToArena = { "frames 45", "click PlayButton", "frames 30", "click btn_arena", "frames 5", "click lsb1", "frames 30" };
+	static readonly string[] ToLevel = { "frames 45", "click PlayButton", "frames 30" };
 
 	static string[] Cmds(string[] first, params string[] more) { return first.Concat(more).ToArray(); }
 	static string[] Repeat(int n, params string[] c) { return Enumerable.Repeat(c, n).SelectMany(x => x).ToArray(); }
@@ -35,6 +37,7 @@ public class SpecialTests
 	{
 		string file = Path.GetTempFileName();
 		File.WriteAllLines(file, prefs.Select(p => p.Replace('=', '\t')));
+		Play.ResetStatics();
 		Run(() => Session.Start(file));
 		Run(commands);
 	}
@@ -54,22 +57,25 @@ public class SpecialTests
 	static float Fov { get { return Obj("MainCamera").GetComponent<Camera>().fieldOfView; } }
 
 	// Degrees turned about the vertical from one facing to another.
-	static float Turn(Vector3 from, Vector3 to) { return (float)(Math.Atan2(Vector3.Cross(from, to).y, Vector3.Dot(from, to)) * Mathf.Rad2Deg); }
+	static float Turn(Vector3 from, Vector3 to) { return (float)(Math.Atan2(Vector3.Cross(from, to).y, Vector3.Dot(from, to)) * 180 / Math.PI); }
 
 	[Fact]
 	public void A1_ArenaRunScoresReturnsItemsAndEndsWithItsResult()
 	{
 		Play p = new Play(Arena).Run(Cmds(ToArena, "hit Enemy1 Hole1 2", "state Enemy1", "text ScoreCounter", "hit Player Star1 1", "state Star1",
 			"frames 300", "state Star1", "hit Player Hole2 2", "frames 40", "text LevelCmpScoresText", "state LevelCmpNextBtn", "state LevelCmpRestartBtn",
-			"state LevelCmpExitBtn", "click LevelCmpRestartBtn", "frames 30", "click PauseButton", "click PauseExitBtn", "frames 40", "text LevelCmpText"));
+			"state LevelCmpExitBtn", "click LevelCmpRestartBtn", "frames 210", "state Enemy2(Clone)", "click PauseButton", "click PauseExitBtn", "frames 40",
+			"text LevelCmpText"));
 		Vector3 e = Pos(States(p, "Enemy1")[0]);
 		Assert.True(Mathf.Abs(Mathf.Abs(e.x) - 4.5f) <= 0.5f && (Mathf.Abs(e.z + 2.5f) <= 0.5f || Mathf.Abs(e.z - 1.5f) <= 0.5f), "respawned at " + e);
 		Assert.True(p.Has("[text] ScoreCounter: • 250"));
 		Assert.Equal(new[] { 100.5f, 0.5f }, States(p, "Star1").Select(s => Pos(s).y));
 		Assert.True(p.Has("[social] score 1750 to LEADERBOARD_ID_ARENA_1"));
 		Assert.StartsWith("[text] LevelCmpScoresText: Total score: <color=#ffd800ff>1750</color>", p.Lines.First(l => l.StartsWith("[text] LevelCmpScoresText")));
-		Assert.EndsWith("scale=(0.00, 0.00, 0.00)", States(p, "LevelCmpNextBtn")[0]);
-		Assert.True(States(p, "LevelCmpRestartBtn")[0].EndsWith("scale=(1.00, 1.00, 1.00)") && States(p, "LevelCmpExitBtn")[0].EndsWith("scale=(1.00, 1.00, 1.00)"));
+		Assert.Contains("scale=(0.00, 0.00, 0.00)", States(p, "LevelCmpNextBtn")[0]);
+		Assert.True(States(p, "LevelCmpRestartBtn")[0].Contains("scale=(1.00, 1.00, 1.00)") && States(p, "LevelCmpExitBtn")[0].Contains("scale=(1.00, 1.00, 1.00)"));
+		// 7 s into the second run, the copies that the arena adds are named as Unity names them.
+		Assert.StartsWith("[state] Enemy2(Clone) active=True", States(p, "Enemy2(Clone)")[0]);
 		// Ended from the pause menu, the second run shows its result and keeps the best score.
 		Assert.Equal(new[] { "[sound] victorySound 0.7", "[social] score 0 to LEADERBOARD_ID_ARENA_1" }, p.After("frames 40").Take(2));
 		Assert.True(p.Has("[text] LevelCmpText: Arena <color=#ffd800ff>1</color>"));
@@ -79,23 +85,25 @@ public class SpecialTests
 	[Fact]
 	public void S1_TutorialWakesItsBallsStageByStage()
 	{
-		Play p = new Play().Run("click PlayButton", "click lsb1", "text LevelStartHelpWindowPanelDesc", "click OkBtn", "frames 400", "state EnemyBlue3",
+		Play p = new Play().Run(Cmds(ToLevel, "click lsb1", "text LevelStartHelpWindowPanelDesc", "click OkBtn", "frames 400", "state EnemyBlue3",
 			"move EnemyBlue1 -6 -0.6 -4", "hit EnemyBlue1 Hole1 2", "frames 1", "text LevelStartHelpWindowPanelDesc", "tap 900 200", "frames 30", "state Player",
 			"click OkBtn", "move EnemyBlue2 6 -0.6 -4", "hit EnemyBlue2 Hole3 2", "frames 1", "text LevelStartHelpWindowPanelDesc", "state Player",
-			"click OkBtn", "move Player 0 0.5 2", "frames 90", "state EnemyBlue3", "state EnemyDarkBlue");
+			"state EnemyDarkBlue", "click OkBtn", "frames 120", "state EnemyBlue3", "state EnemyDarkBlue"));
 		List<string> help = p.Lines.Where(l => l.StartsWith("[text] LevelStartHelpWindowPanelDesc: ")).Select(l => l.Substring(38)).ToList();
 		Assert.True(help[0].StartsWith("Tap on the arrow") && help[1].StartsWith("Collect stars") && help[2].StartsWith("Other balls also move"), string.Join("|", help));
 		Assert.Equal(new[] { new Vector3(-7.6f, 2.7f, -17.7f), new Vector3(0.4f, 2.7f, -15.1f) }, States(p, "Player").Select(Pos));
-		Assert.Equal(new Vector3(4, 0.5f, -3), Pos(States(p, "EnemyBlue3")[0]));
-		Assert.NotEqual(new Vector3(4, 0.5f, -3), Pos(States(p, "EnemyBlue3")[1]));
-		Assert.NotEqual(new Vector3(-2, 0.5f, -3), Pos(States(p, "EnemyDarkBlue")[0]));
+		// Asleep until step 3, then they shoot at the player on their own.
+		List<string> blue3 = States(p, "EnemyBlue3"), dark = States(p, "EnemyDarkBlue");
+		Assert.Equal(new Vector3(-2.6f, 2.7f, -14.4f), Pos(blue3[0]));
+		Assert.Equal(new Vector3(-2.6f, 2.7f, -16.1f), Pos(dark[0]));
+		Assert.True(Pos(blue3[1]) != Pos(blue3[0]) || Pos(dark[1]) != Pos(dark[0]));
 	}
 
 	[Fact]
 	public void S2_TheTriggerSendsLift30UpToItsStop()
 	{
-		Play p = new Play(Lev30).Run("click PlayButton", "click lsb6", "frames 30", "state SpecialLift_30_1", "hit Player lift_trigger_30 1",
-			"frames 150", "state SpecialLift_30_1", "frames 300", "state SpecialLift_30_1", "state lift_trigger_30");
+		Play p = new Play(Lev30).Run(Cmds(ToLevel, "click lsb6", "frames 30", "state SpecialLift_30_1", "hit Player lift_trigger_30 1",
+			"frames 150", "state SpecialLift_30_1", "frames 300", "state SpecialLift_30_1", "state lift_trigger_30"));
 		Assert.True(p.Has("[scene] lev30"));
 		Assert.Equal(new[] { -0.5f, 14.5f, 28.5f }, States(p, "SpecialLift_30_1").Select(s => Pos(s).y));
 		Assert.StartsWith("[state] lift_trigger_30 active=False", States(p, "lift_trigger_30")[0]);
@@ -104,13 +112,13 @@ public class SpecialTests
 	[Fact]
 	public void S3_Lift40RisesSpinsAndFliesThePlayerUp()
 	{
-		Start(Lev40, "click PlayButton", "click lsb4", "frames 30", "move Player 9 0.5 0", "hit Player lift_trigger_40 2", "frames 150");
+		Start(Lev40, Cmds(ToLevel, "click lsb4", "frames 30", "move Player 9 0.5 0", "hit Player lift_trigger_40 2", "frames 150"));
 		Assert.Contains("[scene] lev40", lines);
 		Transform lift = Obj("lift_lev_40").transform, player = Obj("Player").transform;
 		Assert.InRange(lift.position.y, 4, 4.1f);
-		Vector3 facing = lift.forward;
+		Vector3 facing = lift.rotation * Vector3.forward;
 		Run("frames 60");
-		Assert.NotEqual(0, Turn(facing, lift.forward));
+		Assert.NotEqual(0, Turn(facing, lift.rotation * Vector3.forward));
 		Assert.Equal(lift.position.y + 1.7f, player.position.y, 3);
 		Assert.InRange(Fov, 65, 90);
 		Run("frames 400");
@@ -122,7 +130,7 @@ public class SpecialTests
 	[Fact]
 	public void S4_FallFromLevel42WidensTheViewAndBreaksTheIce()
 	{
-		Start(Lev40, "click PlayButton", "click lsb6", "frames 30", "move Player 0 205 2", "frames 1");
+		Start(Lev40, Cmds(ToLevel, "click lsb6", "frames 30", "move Player 0 205 2", "frames 1"));
 		Assert.Equal("[sound] windFallSound 0.5", lines.Last());
 		// Gravity's part: the player falls at 30 a second.
 		Obj("Player").GetComponent<Rigidbody>().velocity = new Vector3(0, -30, 0);
@@ -142,41 +150,41 @@ public class SpecialTests
 	[Fact]
 	public void S5_AHardHitShattersTheIce()
 	{
-		Start(Lev40, "click PlayButton", "click lsb6", "frames 30", "hit Player PredictBreakableIce 2");
-		Assert.Equal("[sound] ballToIceCrackSound 1", lines.Last());
-		Assert.Equal(1, LevelMain.iceBreakCount);
+		Start(Lev40, Cmds(ToLevel, "click lsb6", "frames 30", "hit Player PredictBreakableIce 2", "hit Enemy2 PredictBreakableIce (1) 3"));
+		Assert.Equal(new[] { "[sound] ballToIceCrackSound 1", "> hit Enemy2 PredictBreakableIce (1) 3", "[sound] ballToIceCrackSound 1" }, lines.TakeLast(3));
+		Assert.Equal(2, LevelMain.iceBreakCount);
 		GameObject[] pieces = Host.Objects.Where(o => o.name.StartsWith("ice_piece") && o.transform.parent == null).ToArray();
-		Assert.Equal(4, pieces.Length);
+		Assert.Equal(8, pieces.Length);
 		Assert.All(pieces, o => Assert.True(o.GetComponent<Rigidbody>().mass == 0.1f && o.GetComponent<AutoHide>() != null));
 		Run("frames 85");
-		Assert.True(Obj("PredictBreakableIce").activeSelf && pieces.All(o => o.activeSelf));
+		Assert.True(Obj("PredictBreakableIce").activeSelf && Obj("PredictBreakableIce (1)").activeSelf && pieces.All(o => o.activeSelf));
 		Run("frames 10");
-		Assert.True(!Obj("PredictBreakableIce").activeSelf && pieces.All(o => !o.activeSelf));
+		Assert.True(!Obj("PredictBreakableIce").activeSelf && !Obj("PredictBreakableIce (1)").activeSelf && pieces.All(o => !o.activeSelf));
 	}
 
 	[Fact]
 	public void S6_GenericObjectsMoveLightPassHideAndFace()
 	{
-		Start(new[] { "lvl0=1" }, "click PlayButton", "click lsb2", "frames 30", "hit Player shield_wall 3", "hit Enemy1 shield_wall 3");
+		Start(new[] { "lvl0=1" }, Cmds(ToLevel, "click lsb2", "frames 30", "hit Player shield_wall 3", "hit Enemy1 shield_wall 3"));
 		Assert.True(lines.Contains("[host] no contact between Player and shield_wall") && lines.Contains("[host] no contact between Enemy1 and shield_wall"));
 		Transform obstacle = Obj("obstacle").transform, board = Obj("billboard").transform, cam = Obj("MainCamera").transform;
 		Light light = Obj("lamp_light").GetComponent<Light>();
 		Renderer glass = Obj("lamp_glass").GetComponent<Renderer>();
 		Vector3 at = obstacle.position;
-		Vector3 facing = obstacle.forward;
+		Vector3 facing = obstacle.rotation * Vector3.forward;
 		Assert.True(light.intensity == 0 && Obj("hint_arrow").activeSelf);
-		Assert.True(Vector3.Dot(board.forward, (board.position - cam.position).normalized) > 0.99f);
+		Assert.True(Vector3.Dot(board.rotation * Vector3.forward, (board.position - cam.position).normalized) > 0.99f);
 		Run("move Player -5 0.5 -2", "frames 10");
 		Assert.True(light.intensity == 1 && light.enabled && glass.sharedMaterial.name == "lamp_on");
-		Assert.True(obstacle.position.z > at.z && Turn(facing, obstacle.forward) != 0);
+		Assert.True(obstacle.position.z > at.z && Turn(facing, obstacle.rotation * Vector3.forward) != 0);
 		Run("move Player 0 0.5 2", "hit Player ItemShield 1", "frames 10");
 		Assert.True(light.intensity == 0 && !light.enabled && glass.sharedMaterial.name == "lamp_off");
 		Transform[] effect = { Obj("PlayerShieldWay1(Clone)").transform, Obj("PlayerShieldWay2(Clone)").transform };
-		Vector3[] was = effect.Select(t => t.forward).ToArray();
+		Vector3[] was = effect.Select(t => t.rotation * Vector3.forward).ToArray();
 		Run("frames 1");
 		Assert.Equal(Obj("Player").transform.position, effect[0].position);
-		Assert.Equal(500f / 30, Turn(was[0], effect[0].forward), 2);
-		Assert.Equal(-500f / 30, Turn(was[1], effect[1].forward), 2);
+		Assert.Equal(500f / 30, Turn(was[0], effect[0].rotation * Vector3.forward), 2);
+		Assert.Equal(-500f / 30, Turn(was[1], effect[1].rotation * Vector3.forward), 2);
 		Run("frames 110");
 		Assert.False(Obj("hint_arrow").activeSelf);
 		Assert.True(Obj("player_glow").activeSelf);
@@ -213,8 +221,8 @@ public class SpecialTests
 	[Fact]
 	public void IceBreaksOnlyAboveOneAlongTheNormal()
 	{
-		Play p = new Play(Lev40).Run("click PlayButton", "click lsb6", "frames 30", "hit Enemy1 PredictBreakableIce 1", "hit Enemy1 PredictBreakableIce 1.01",
-			"hit Enemy1 PredictBreakableIce 2");
+		Play p = new Play(Lev40).Run(Cmds(ToLevel, "click lsb6", "frames 30", "hit Enemy1 PredictBreakableIce 1", "hit Enemy1 PredictBreakableIce 1.01",
+			"hit Enemy1 PredictBreakableIce 2"));
 		Assert.Empty(p.After("hit Enemy1 PredictBreakableIce 1").TakeWhile(l => !l.StartsWith(">")));
 		Assert.Contains("[sound] ballToIceCrackSound 1", p.After("hit Enemy1 PredictBreakableIce 1.01"));
 		Assert.Equal("[host] no contact between Enemy1 and PredictBreakableIce", p.After("hit Enemy1 PredictBreakableIce 2")[0]);
@@ -224,7 +232,7 @@ public class SpecialTests
 	[Fact]
 	public void ObstacleStaysWithinItsDistances()
 	{
-		Play p = new Play("lvl0=1").Run(Cmds(new[] { "click PlayButton", "click lsb2" }, Repeat(45, "frames 7", "state obstacle")));
+		Play p = new Play("lvl0=1").Run(Cmds(Cmds(ToLevel, "click lsb2"), Repeat(45, "frames 7", "state obstacle")));
 		List<float> z = States(p, "obstacle").Select(s => Pos(s).z).ToList();
 		Assert.All(z, v => Assert.InRange(v, -2, 2));
 		Assert.True(z.Max() > 1.9f && z.Min() < -1.9f && z.Last() > z.Min(), string.Join(" ", z));

@@ -181,7 +181,7 @@ namespace UnityEngine
 
 		GameObject CopyTree(Transform parent, Dictionary<Object, Object> map)
 		{
-			GameObject copy = new GameObject(isAsset && parent == null ? name + "(Clone)" : name, transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
+			GameObject copy = new GameObject(parent == null ? name + "(Clone)" : name, transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
 			map[this] = copy;
 			map[transform] = copy.transform;
 			copy.tag = tag;
@@ -202,7 +202,6 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -280,8 +279,6 @@ namespace UnityEngine
 			get { return parentTr == null ? localRotation : parentTr.rotation * localRotation; }
 			set { localRotation = parentTr == null ? value : Quaternion.Inverse(parentTr.rotation) * value; }
 		}
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 

@@ -44,6 +44,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
+		public bool playOnAwake;
 		static string Name(AudioClip c) { return c == null ? "none" : c.name; }
 		static string Vol(float v) { return v.ToString("0.###", CultureInfo.InvariantCulture); }
 
@@ -97,9 +98,7 @@ namespace UnityEngine
 
 	public class Texture2D : Object
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public int width { get; private set; }
-		public int height { get; private set; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class NavMeshAgent : Behaviour
