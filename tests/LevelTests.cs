@@ -23,8 +23,11 @@ public class LevelTests
 	// commands.
 	static Play Level(int level, string[] prefs, params string[] commands)
 	{
-		return Saved(level, prefs).Run(new[] { "frames 45", "click PlayButton", "frames 30", "click level0" }.Concat(commands).ToArray());
+		return Saved(level, prefs).Run(C(ToPage, "click level0", commands));
 	}
+
+	// The menu's page of levels, once the buttons of the menu and of the page have grown in.
+	static readonly string[] ToPage = { "frames 45", "click PlayButton", "frames 30" };
 
 	static Play Level(int level, params string[] commands) { return Level(level, new string[0], commands); }
 
@@ -289,7 +292,7 @@ public class LevelTests
 		Play p = Level(43, Skip);
 		Assert.Equal(new[] { "[ad] rewardedVideo shown", "[scene] lev44" }, Out(p, "click skip_level_yes").Split('\n').Take(2));
 		Assert.Equal("1;0;0;5;0", p.Pref("lvl42"));
-		p = Saved(43, "lvl46=1;30;5;5;3000").Run(C("frames 45", "click PlayButton", "frames 30", "click lsb6", "hit Player Hole1 2", "frames 35",
+		p = Saved(43, "lvl46=1;30;5;5;3000").Run(C(ToPage, "click lsb6", "hit Player Hole1 2", "frames 35",
 			"click SkipLevelBtn", "click RestartButton", AllEnemiesDropped, Result, "click LevelCmpNextBtn", "state levels_soon_panel"));
 		Assert.Equal("[host] no active object SkipLevelBtn", Out(p, "click SkipLevelBtn"));
 		Assert.Equal(1f, Scale(Out(p, "state levels_soon_panel")));
@@ -299,7 +302,7 @@ public class LevelTests
 	[Fact]
 	public void APremiumGameOpensEveryLevelAndShowsNoAds()
 	{
-		Play p = new Play("premium=1", "help=off").Run(C("frames 45", "click PlayButton", "frames 30", "click lsb3", "hit Player Hole1 2", "frames 35",
+		Play p = new Play("premium=1", "help=off").Run(C(ToPage, "click lsb3", "hit Player Hole1 2", "frames 35",
 			"click SkipLevelBtn", AllEnemiesDropped, Result, "click LevelCmpNextBtn"));
 		Assert.Equal(new[] { "[scene] lev3", "[scene] lev4", "[scene] lev5" }, p.Lines.Where(l => l.StartsWith("[scene] lev")));
 		Assert.DoesNotContain(p.Lines, l => l.StartsWith("[ad]"));
@@ -338,7 +341,7 @@ public class LevelTests
 	[Fact]
 	public void AFinishedLevelKeepsItsBestScoreAndStarsWhenItsRecordWasNotLoaded()
 	{
-		string[] toLevel13 = C("frames 45", "click PlayButton", "frames 30", "click lsb6", AllEnemiesDropped, Result, "click LevelCmpNextBtn", "scene");
+		string[] toLevel13 = C(ToPage, "click lsb6", AllEnemiesDropped, Result, "click LevelCmpNextBtn", "scene");
 		string[] prefs = { "lvl10=1;30;5;5;3000", "lvl12=1;40;4;5;5000" };
 		Play p = Saved(7, prefs).Run(C(toLevel13, "hit Player Star1 1", AllEnemiesDropped.SelectMany(h => new[] { "frames 100", h }).ToArray(),
 			"text ScoreCounter", "frames 40"));
