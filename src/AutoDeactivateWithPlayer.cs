@@ -11,7 +11,7 @@ public class AutoDeactivateWithPlayer : MonoBehaviour {
 		if(player==null) {
 			player = GameObject.Find("Player");
 		}
-		if(player.activeSelf==false) {
+		if(player==null || player.activeSelf==false) {
 			gameObject.SetActive(false);
 		}
 	}

@@ -196,7 +196,7 @@ public class ClickToMove : MonoBehaviour {
 			levelMain.playerPowerCounter = 0;
 			invManager.itemBtn3.gameObject.SetActive(false);
 
-			activatePower(false);
+			activateShield(false);
 			levelMain.playerShieldCounter = 0;
 			invManager.itemBtn1.gameObject.SetActive(false);
 

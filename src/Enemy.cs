@@ -230,10 +230,10 @@ public class Enemy : MonoBehaviour{
 			//Ray-box detection finish
 
 			if(playerInRayBox && playerCtm.isShield==false){
-				actionCounterLimit = actionCounterLimitBase +Random.Range(actionCounterLimit, actionCounterLimitBase+actionCounterLimitRandomizer);
+				actionCounterLimit = actionCounterLimitBase +Random.Range(actionCounterLimitBase, actionCounterLimitBase+actionCounterLimitRandomizer);
 			}
 			else{
-				actionCounterLimit = (actionCounterLimitBase +Random.Range(actionCounterLimit, actionCounterLimitBase+actionCounterLimitRandomizer))*0.5f;
+				actionCounterLimit = (actionCounterLimitBase +Random.Range(actionCounterLimitBase, actionCounterLimitBase+actionCounterLimitRandomizer))*0.5f;
 			}
 			int skinAbility = GameData.getSkinAbility (LevelMain.skinIndex);
 			if (skinAbility == 1) {

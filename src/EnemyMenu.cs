@@ -83,7 +83,7 @@ public class EnemyMenu : MonoBehaviour
 			{
 				if(!isSleepOnStart)
 				{
-					actionCounterLimit = actionCounterLimitBase + Random.Range(actionCounterLimit, (actionCounterLimitBase+actionCounterLimitRandomizer));
+					actionCounterLimit = actionCounterLimitBase + Random.Range(actionCounterLimitBase, (actionCounterLimitBase+actionCounterLimitRandomizer));
 				
 					Vector3 shotPosition = new Vector3(Random.Range(-100f, 100f), Random.Range(-100f, 100f), Random.Range(-100f, 100f));
 					

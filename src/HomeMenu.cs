@@ -793,16 +793,16 @@ GameObject backButtonObj;
 		Application.Quit();
 	}
 	public void achievementClicked() {
-		Social.localUser.Authenticate( (bool success) => {} );
-		
-		Social.ShowAchievementsUI();
+		Social.localUser.Authenticate( (bool success) => {
+			Social.ShowAchievementsUI();
+		});
 		
 	}
 	
 	public void leaderboardClicked() {
-		Social.localUser.Authenticate( (bool success) => {} );
-		
-		Social.ShowLeaderboardUI();
+		Social.localUser.Authenticate( (bool success) => {
+			Social.ShowLeaderboardUI();
+		});
 		
 	}
 }

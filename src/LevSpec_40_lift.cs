@@ -38,7 +38,8 @@ public class LevSpec_40_lift : MonoBehaviour {
 			}
 		} else if (curStage == 3) { 
 			this.gameObject.transform.Rotate (Vector3.up * delT * rotatePower);
-			this.gameObject.transform.Translate (Vector3.up * movePower);
+			// movePower is the rise a frame at the 30 frames a second that LevelMain sets.
+			this.gameObject.transform.Translate (Vector3.up * movePower * delT * 30f);
 			player.transform.position = new Vector3 (player.transform.position.x, this.gameObject.transform.position.y + 1.7f, player.transform.position.z);
 			if (movePower <= 1) {
 				movePower += delT;
@@ -51,7 +52,7 @@ public class LevSpec_40_lift : MonoBehaviour {
 			}
 		} else if (curStage == 4) { // after start slow speed spin
 			this.gameObject.transform.Rotate (Vector3.up * delT * rotatePower);
-			this.gameObject.transform.Translate (Vector3.up * movePower);
+			this.gameObject.transform.Translate (Vector3.up * movePower * delT * 30f);
 			player.transform.position = new Vector3 (player.transform.position.x, this.gameObject.transform.position.y + 1.7f, player.transform.position.z);
 			if (rotatePower > 0) {
 				rotatePower -= delT * 100;

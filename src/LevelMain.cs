@@ -342,7 +342,7 @@ public class LevelMain : MonoBehaviour {
 
 		//$$$$$$$$$$$$$$$$$$$$ HELP WINDOW $$$$$$$$$$$$$$$$$$
 		bool showhelpbool = (LoadSave.loadHelp() == "on");
-		if (currentLevelNumber == 0){
+		if (gameMode == LevelMain.GAME_MODE_ADV && currentLevelNumber == 0){
 			showhelpbool = true;
 		}
 		if (!showhelpbool){
@@ -1139,6 +1139,7 @@ public class LevelMain : MonoBehaviour {
         {
             LoadSave.saveLastAdTimeNow();
             Application.LoadLevel("lev" + (currentLevelNumber + 2));
+            return;
         }
 
         if (AdsTools.checkIfTimeForAds())

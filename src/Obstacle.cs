@@ -104,33 +104,33 @@ public class Obstacle : MonoBehaviour
                 // exceeds 2, the direction flips to -1, and the extra step below brings x back to
                 // 2 in the same frame.
                 bool isChangeMovement = false;
-                if (transform.position.x > xFinal)
+                if (transform.position.x > Mathf.Max(xStart, xFinal))
                 {
                     xMoveDir *= -1;
                     isChangeMovement = true;
                 }
-                if (transform.position.y > yFinal)
+                if (transform.position.y > Mathf.Max(yStart, yFinal))
                 {
                     yMoveDir *= -1;
                     isChangeMovement = true;
                 }
-                if (transform.position.z > zFinal)
+                if (transform.position.z > Mathf.Max(zStart, zFinal))
                 {
                     zMoveDir *= -1;
                     isChangeMovement = true;
                 }
 
-                if (transform.position.x < xStart)
+                if (transform.position.x < Mathf.Min(xStart, xFinal))
                 {
                     xMoveDir *= -1;
                     isChangeMovement = true;
                 }
-                if (transform.position.y < yStart)
+                if (transform.position.y < Mathf.Min(yStart, yFinal))
                 {
                     yMoveDir *= -1;
                     isChangeMovement = true;
                 }
-                if (transform.position.z < zStart)
+                if (transform.position.z < Mathf.Min(zStart, zFinal))
                 {
                     zMoveDir *= -1;
                     isChangeMovement = true;
@@ -138,19 +138,31 @@ public class Obstacle : MonoBehaviour
 
                 if (isChangeMovement)
                 {
-                    // The correction step is recomputed for every moving axis, flipped or not, so
-                    // every moving axis steps twice in that frame.
-                    if (xMoveDistance != 0f)
+                    // Only an axis that flipped (its step this frame runs against its new
+                    // direction) steps back; the others keep their single step.
+                    if (xMove * xMoveDir < 0f)
                     {
                         xMove = (moveSpeed * xMoveDir) * delta;
                     }
-                    if (yMoveDistance != 0f)
+                    else
+                    {
+                        xMove = 0f;
+                    }
+                    if (yMove * yMoveDir < 0f)
                     {
                         yMove = (moveSpeed * yMoveDir) * delta;
                     }
-                    if (zMoveDistance != 0f)
+                    else
+                    {
+                        yMove = 0f;
+                    }
+                    if (zMove * zMoveDir < 0f)
                     {
                         zMove = (moveSpeed * zMoveDir) * delta;
+                    }
+                    else
+                    {
+                        zMove = 0f;
                     }
 
                     Vector3 thisPosMoveTo = new Vector3(transform.position.x + xMove, transform.position.y + yMove, transform.position.z + zMove);

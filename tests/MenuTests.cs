@@ -64,6 +64,9 @@ public class MenuTests
 			Assert.Equal("skin_4", skin());
 			Session.Run("click SkinBackBtn");
 			Assert.Equal("skin_3", skin());
+			// After their pushes, the menu's balls still push every 20 to 30 seconds.
+			Session.Run("frames 1000");
+			Assert.All(Host.Objects.Select(o => o.GetComponent<EnemyMenu>()).Where(e => e != null), e => Assert.InRange(e.actionCounterLimit, 20, 30));
 		}
 		finally
 		{

@@ -121,7 +121,12 @@ public class SpecialTests
 		Assert.NotEqual(0, Turn(facing, lift.rotation * Vector3.forward));
 		Assert.Equal(lift.position.y + 1.7f, player.position.y, 3);
 		Assert.InRange(Fov, 65, 90);
-		Run("frames 400");
+		// Paused, the lift stands still.
+		Run("key P");
+		float y = lift.position.y;
+		Run("frames 30");
+		Assert.Equal(y, lift.position.y);
+		Run("key P", "frames 400");
 		Assert.Equal(60f, Fov);
 		Assert.Equal(new Vector3(6.5f, 206.8f, 29.4f), Obj("hole_top2").transform.position);
 		Assert.True(lift.position.y > 200 && lift.localScale.y < 0.1f);
@@ -190,6 +195,24 @@ public class SpecialTests
 		Assert.True(Obj("player_glow").activeSelf);
 		Run("hit Player Hole1 2", "frames 1");
 		Assert.False(Obj("player_glow").activeSelf);
+		// An obstacle set to a negative distance goes the other way, one step a frame, within it.
+		GameObject back = null;
+		Host.Build(() =>
+		{
+			back = new GameObject("obstacle_back");
+			back.AddComponent<Rigidbody>().isKinematic = true;
+			Obstacle o = back.AddComponent<Obstacle>();
+			o.moveSpeed = 1;
+			o.zMoveDistance = -2;
+		});
+		List<float> z = new List<float> { 0 };
+		for (int i = 0; i < 150; i++)
+		{
+			Run("frames 1");
+			z.Add(back.transform.position.z);
+		}
+		Assert.All(z.Skip(1).Select((v, i) => Mathf.Abs(v - z[i])), d => Assert.InRange(d, 0, 1f / 30 + 1e-4f));
+		Assert.True(z.Min() >= -2 && z.Max() <= 0 && z.Min() < -1.9f && z.Last() > z.Min(), string.Join(" ", z));
 	}
 
 	// LevelMain adds one of the starting enemies at a respawn point every 3 seconds, 30 at most.
