@@ -14,7 +14,7 @@ public static class Achievements {
 		}
 		achievements = new MultiKeyDictionary<int, int, string>();
 		achievements[1].Add(1, "ACHIEVEMENT_ID_FIRST_LEVEL");		// levels completed
-		achievements[1].Add(48, "ACHIEVEMENT_ID_ALL_LEVELS");
+		achievements[1].Add(LoadSave.totalLevels, "ACHIEVEMENT_ID_ALL_LEVELS");
 		achievements[2].Add(2, "ACHIEVEMENT_ID_COMBO_2");			// combo length
 		achievements[2].Add(5, "ACHIEVEMENT_ID_COMBO_5");
 		achievements[8].Add(1, "ACHIEVEMENT_ID_NEW_BALL");			// skin index

@@ -204,7 +204,7 @@ public class ClickToMove : MonoBehaviour {
 			cameraPivot = GameObject.Find("Pivot");
 			
 			int levelNumber = 0;
-			if (LevelMain.gameMode == 1) {
+			if (LevelMain.gameMode == LevelMain.GAME_MODE_ADV) {
 				levelNumber = LevelMain.getCurrentLevelNumber();
 			} else {
 				levelNumber = LevelMain.getCurrentArenaNumber();
@@ -228,7 +228,7 @@ public class ClickToMove : MonoBehaviour {
 		    cameraPivot.GetComponent<AudioSource>().Play();
 		    // Camera and music block
 
-			if (LevelMain.gameMode == 1) {
+			if (LevelMain.gameMode == LevelMain.GAME_MODE_ADV) {
 				LevelMain.showScorePickInfo(0, gameObject.transform.position, false, 0, Local.tr("level", "default") + " " + (LevelMain.getCurrentLevelNumber() + 1), 0.5f);	
 			} else {
 				LevelMain.showScorePickInfo(0, gameObject.transform.position, false, 0, Local.tr("arena", "default") + " " + (LevelMain.getCurrentArenaNumber() + 1), 0.5f);	
@@ -477,7 +477,7 @@ public class ClickToMove : MonoBehaviour {
 	        	if (LevelMain.levelCompleteStage >= 3) return;
 	            ItemObject io = hit.gameObject.GetComponent<ItemObject>();
 
-	            if (LevelMain.gameMode == 1) {
+	            if (LevelMain.gameMode == LevelMain.GAME_MODE_ADV) {
 	            	// In game mode 1 the item disappears for good; in mode 2 it is lifted 100
 	            	// units and its back counter is reset, so it can be placed back later.
 	            	hit.gameObject.SetActive(false);
@@ -496,7 +496,7 @@ public class ClickToMove : MonoBehaviour {
 				PickUpStarEffect.transform.position = effectPosition;
 				PickUpStarEffectParticleSystem.Play();
 
-	            if (LevelMain.gameMode == 2) {
+	            if (LevelMain.gameMode == LevelMain.GAME_MODE_ARENA) {
 	        		hit.gameObject.transform.position = new Vector3(hit.gameObject.transform.position.x, hit.gameObject.transform.position.y + 100, hit.gameObject.transform.position.z);
         			io.backCounterCurrent = io.backCounterMax;
         			io.placedBack = false;

@@ -36,7 +36,7 @@ public class Enemy : MonoBehaviour{
 		playerCtm = player.GetComponent<ClickToMove>();
 		thisRigidBody.sleepThreshold = 0;
 
-		if(LevelMain.gameMode==2){
+		if(LevelMain.gameMode==LevelMain.GAME_MODE_ARENA){
 			arenaStartPosition.x = gameObject.transform.position.x;
 			arenaStartPosition.y = gameObject.transform.position.y;
 			arenaStartPosition.z = gameObject.transform.position.z;	
@@ -242,7 +242,7 @@ public class Enemy : MonoBehaviour{
 			if(playerInRayBox && playerCtm.isShield==false){
 				Vector3 dir = evadeToPlayerPoint-thisRigidBody.position;
 				
-				if(LevelMain.gameMode==2){
+				if(LevelMain.gameMode==LevelMain.GAME_MODE_ARENA){
 				distanceLimit=100;
 				distanceLimitY=100;
 				}
@@ -386,7 +386,7 @@ public class Enemy : MonoBehaviour{
 				playerCtm.audioSource.PlayOneShot(playerCtm.itemPickUpSound, SoundManager.globSoundVol*SoundManager.vsItemPickUpSound);
 			}
 			
-			if(LevelMain.gameMode==1){
+			if(LevelMain.gameMode==LevelMain.GAME_MODE_ADV){
 				gameObject.SetActive(false);
 			}else{//arena
 				gameObject.transform.position = getRespawnPosition();
@@ -423,7 +423,7 @@ public class Enemy : MonoBehaviour{
 			if(itemObj.itemDataIndex>0){//do not consume items banks, ads
 				return;
 			}
-			if(LevelMain.gameMode==1){
+			if(LevelMain.gameMode==LevelMain.GAME_MODE_ADV){
 				hit.gameObject.SetActive(false);
 			}
 			Items.executePickUp(itemObj, hit.transform.position);
@@ -439,7 +439,7 @@ public class Enemy : MonoBehaviour{
 			PickUpStarEffect.transform.position = pos;
 			PickUpStarEffectParticleSystem.Play();
 			
-			if(LevelMain.gameMode==2){
+			if(LevelMain.gameMode==LevelMain.GAME_MODE_ARENA){
 				hit.gameObject.transform.position = new Vector3 (hit.gameObject.transform.position.x, hit.gameObject.transform.position.y + 100, hit.gameObject.transform.position.z);
 				itemObj.backCounterCurrent = itemObj.backCounterMax;
 				itemObj.placedBack = false;
@@ -462,7 +462,7 @@ public class Enemy : MonoBehaviour{
 		int respCount = respawnPoints.Length;
 		int respSelected = Random.Range(0, respCount);
 		Vector3 result;
-		if(LevelMain.gameMode==2){
+		if(LevelMain.gameMode==LevelMain.GAME_MODE_ARENA){
 			result = new Vector3(respawnPoints[respSelected].transform.position.x + Random.Range(-0.5f, 0.5f),
 			                     respawnPoints[respSelected].transform.position.y, 
 			                     respawnPoints[respSelected].transform.position.z + Random.Range(-0.5f, 0.5f));

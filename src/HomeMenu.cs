@@ -646,7 +646,7 @@ GameObject backButtonObj;
 		
 		mainMenuAs.PlayOneShot(buttonClick, SoundManager.globSoundVol * SoundManager.vsButtonClick);
 		
-		LevelMain.gameMode = 1;
+		LevelMain.gameMode = LevelMain.GAME_MODE_ADV;
 		
 		MenuMainData.playCanvas.SetActive(true);
 		

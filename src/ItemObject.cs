@@ -17,7 +17,7 @@ public class ItemObject : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if(LevelMain.gameMode == 2){
+        if(LevelMain.gameMode == LevelMain.GAME_MODE_ARENA){
             // The position is captured only in mode 2; otherwise the start point stays at the
             // origin.
             arenaStartPosition = new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
@@ -27,7 +27,7 @@ public class ItemObject : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (LevelMain.gameMode == 2)
+        if (LevelMain.gameMode == LevelMain.GAME_MODE_ARENA)
         {
             if (backCounterCurrent > 0)
             {

@@ -14,7 +14,7 @@ public class LevelMain : MonoBehaviour {
 	public const int GAME_MODE_ADV = 1;
 	public const int GAME_MODE_ARENA = 2;
 
-	public static int gameMode = 1;
+	public static int gameMode = GAME_MODE_ADV;
 
 	public int currentLevelNumber;
 	public int currentArenaNumber = -1;
@@ -390,7 +390,7 @@ public class LevelMain : MonoBehaviour {
         }
         LeanTween.scale(scoreComboText, new Vector3(0f, 0f, 0f), 0.001f).setEase(LeanTweenType.easeInBack).setDelay(0f);
 
-		for (int fi = 0; fi < 10; fi++)
+		for (int fi = 0; fi < scorePickInfoPool.Length; fi++)
 		{
 			GameObject scoreInfoPoolObj = (GameObject)Instantiate(Resources.Load("ScorePickInfo"));
 			scorePickInfoPool[fi] = scoreInfoPoolObj;

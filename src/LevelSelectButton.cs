@@ -33,7 +33,7 @@ public class LevelSelectButton : MonoBehaviour {
 
 		int levelTarget = levelNumber;
 
-		if (LevelMain.gameMode == 1) {
+		if (LevelMain.gameMode == LevelMain.GAME_MODE_ADV) {
 			// Campaign numbers count from the page: with 10 levels per page, page 2 and button 3
 			// load lev23.
 			levelTarget = LoadSave.levelsPerPage * LoadSave.currentPage;

@@ -21,8 +21,8 @@ public static class LoadSave {
 	public static int totalPages = 8;
 	public static int currentPage = 0;
 
-	public static string[][] levelsData = new string[48][];
-	public static string[][] arenaData = new string[6][];
+	public static string[][] levelsData = new string[totalLevels][];
+	public static string[][] arenaData = new string[TOTAL_ARENAS][];
 
 	// Time.realtimeSinceStartup of the last ad; it counts from the start of this run only, so
 	// it is kept for the run, -1 while no ad was shown.

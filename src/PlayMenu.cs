@@ -108,10 +108,10 @@ public class PlayMenu : MonoBehaviour {
 		int lastOpened = LoadSave.getMaxLevelCompletedIndex ();
 		int n = 1;
 		for (int y = fromLevel; y <= toLevel; y++) {
-			isFinished = LoadSave.levelsData[y][0];
-			progress = LoadSave.levelsData[y][2];
-			progressMax = LoadSave.levelsData[y][3];
-			levelScore = LoadSave.levelsData[y][4];
+			isFinished = LoadSave.levelsData[y][LoadSave.LVL_OPEN];
+			progress = LoadSave.levelsData[y][LoadSave.LVL_PICKED];
+			progressMax = LoadSave.levelsData[y][LoadSave.LVL_STARS_TOTAL];
+			levelScore = LoadSave.levelsData[y][LoadSave.LVL_SCORE];
 			GameObject lsb = GameObject.Find("lsb"+n);
 			foreach (Transform child in lsb.transform) {
 				switch(child.gameObject.name) {
@@ -182,8 +182,8 @@ public class PlayMenu : MonoBehaviour {
 		}
 		bool isArena = false;
 		for (int y = fromLevel; y <= toLevel; y++) {
-			isFinished = LoadSave.arenaData[y][0];
-			levelScore = LoadSave.arenaData[y][4];
+			isFinished = LoadSave.arenaData[y][LoadSave.LVL_PASSED];
+			levelScore = LoadSave.arenaData[y][LoadSave.LVL_SCORE];
 			GameObject lsb = GameObject.Find("lsb"+n);
 			foreach (Transform child in lsb.transform) {
 				switch(child.gameObject.name) {
@@ -233,11 +233,11 @@ public class PlayMenu : MonoBehaviour {
 
 	public void playMenuBackClick() {
 		mainMenuAs.PlayOneShot (buttonClick, SoundManager.globSoundVol*SoundManager.vsButtonClick);
-		if (LevelMain.gameMode == 1) {
+		if (LevelMain.gameMode == LevelMain.GAME_MODE_ADV) {
 			this.gameObject.SetActive(false);
 			MenuMainData.homeCanvas.SetActive(true);
 		} else {
-			LevelMain.gameMode = 1;
+			LevelMain.gameMode = LevelMain.GAME_MODE_ADV;
 			updateButtonsData ();
 			GameObject btnLeft=GameObject.Find("btn_left");
 			GameObject btnRight=GameObject.Find("btn_right");
@@ -275,7 +275,7 @@ public class PlayMenu : MonoBehaviour {
 	public void playMenuArenaClick() {
 		mainMenuAs.PlayOneShot (buttonClick, SoundManager.globSoundVol*SoundManager.vsButtonClick);
 
-		LevelMain.gameMode = 2;
+		LevelMain.gameMode = LevelMain.GAME_MODE_ARENA;
 	
 		Text txt = chooseLevelObj.GetComponent<Text> ();
 		GameObject btnLeft=GameObject.Find("btn_left");
