@@ -247,17 +247,17 @@ public class ClickToMove : MonoBehaviour {
 		// Spin damping strength: 40 with no bonus, and 120 when power, mass or both are active.
 		// The torque opposes angular velocity and is scaled by frame time, so damping does not
 		// depend on frame rate.
-		float tempData = 40;
+		float spinDamping = 40;
 		if (isPower && !isMass) {
-			tempData *= 3;
+			spinDamping *= 3;
 		} else if (!isPower && isMass) {
-			tempData *= 3;
+			spinDamping *= 3;
 		} else if (isPower && isMass) {
-			tempData *= 3;
+			spinDamping *= 3;
 		}
 
 		thisRigidBody.inertiaTensorRotation = new Quaternion(0.01f, 0.01f, 0.01f, 1);
-		thisRigidBody.AddTorque(-thisRigidBody.angularVelocity * tempData * dt);
+		thisRigidBody.AddTorque(-thisRigidBody.angularVelocity * spinDamping * dt);
 
 		// Snaps very slow drift to a full stop, so the ball settles instead of creeping.
 		if (thisRigidBody.velocity.magnitude < 0.01f) {

@@ -323,11 +323,11 @@ public class Enemy : MonoBehaviour{
 		float closestValue = 10000;
 		
 		for(int i=0; i<hits.Length; i++){
-			RaycastHit tit = hits[i];
-			Vector3 rayHitLength = tit.point-rayStart;
-			if(tit.transform.gameObject.tag=="Enemy" || 
-			   tit.transform.gameObject.tag == "Item" ||
-			   tit.transform.gameObject.tag == "PlayerShield"){
+			RaycastHit rayHit = hits[i];
+			Vector3 rayHitLength = rayHit.point-rayStart;
+			if(rayHit.transform.gameObject.tag=="Enemy" || 
+			   rayHit.transform.gameObject.tag == "Item" ||
+			   rayHit.transform.gameObject.tag == "PlayerShield"){
 				continue;
 			}
 			
@@ -337,8 +337,8 @@ public class Enemy : MonoBehaviour{
 			}
 		}
 		if(objectClosestIndex>=0){
-			RaycastHit tit = hits[objectClosestIndex];
-			if(tit.transform.gameObject.name=="Player"){
+			RaycastHit rayHit = hits[objectClosestIndex];
+			if(rayHit.transform.gameObject.name=="Player"){
 				result = true;
 			}
 		}

@@ -92,7 +92,7 @@ public class EnemyMenu : MonoBehaviour
 					// Copying the enemy's own height makes the push direction horizontal.
 					shotPosition.y = rigidbodyCurrent.position.y;
 					
-					Vector3 vectorTosho = shotPosition - rigidbodyCurrent.position;
+					Vector3 vectorToShot = shotPosition - rigidbodyCurrent.position;
 					Vector3 enemyVel = thisRigidBody.velocity;
 					float enemyVelLen = Mathf.Abs(enemyVel.x) + Mathf.Abs(enemyVel.y) + Mathf.Abs(enemyVel.z);
 					
@@ -104,10 +104,10 @@ public class EnemyMenu : MonoBehaviour
 						return;
 					};
 
-					vectorTosho.Normalize();
-					vectorTosho *= impulsePower;
+					vectorToShot.Normalize();
+					vectorToShot *= impulsePower;
 
-					thisRigidBody.AddForce(vectorTosho, ForceMode.Impulse);
+					thisRigidBody.AddForce(vectorToShot, ForceMode.Impulse);
 					
 					lastActionCounter = 0f;
 				}

@@ -53,7 +53,7 @@ GameObject backButtonObj;
 	GameObject skinPreview;
 	GameObject skinSelectBtn;
 	GameObject skinBackBtn;
-	GameObject btnUlockSkinAll;
+	GameObject btnUnlockSkinAll;
 	GameObject btnUnlockLevelAll;
 	
 	
@@ -219,21 +219,21 @@ GameObject backButtonObj;
 		LeanTween.scale(LanguageEn, new Vector3(0f, 0f, 0f), 0f).setEase(LeanTweenType.easeInOutSine).setDelay(0f);
 		LeanTween.scale(HelpBtnOff, new Vector3(0f, 0f, 0f), 0f).setEase(LeanTweenType.easeInOutSine).setDelay(0f);
 		
-		string currentMusicSetting = LoadSave.loadMusic();
-		string tradMusic = Local.tr(currentMusicSetting);
-		MusicBtnOff.GetComponentInChildren<Text>().text = tradMusic;
+		string currentSetting = LoadSave.loadMusic();
+		string settingText = Local.tr(currentSetting);
+		MusicBtnOff.GetComponentInChildren<Text>().text = settingText;
 		
-		currentMusicSetting = LoadSave.loadSound();
-		tradMusic = Local.tr(currentMusicSetting);
-		SoundBtnOff.GetComponentInChildren<Text>().text = tradMusic;
+		currentSetting = LoadSave.loadSound();
+		settingText = Local.tr(currentSetting);
+		SoundBtnOff.GetComponentInChildren<Text>().text = settingText;
 		
-		currentMusicSetting = LoadSave.loadLanguage();
-		tradMusic = Local.tr(currentMusicSetting);
-		LanguageEn.GetComponentInChildren<Text>().text = tradMusic;
+		currentSetting = LoadSave.loadLanguage();
+		settingText = Local.tr(currentSetting);
+		LanguageEn.GetComponentInChildren<Text>().text = settingText;
 		
-		currentMusicSetting = LoadSave.loadHelp();
-		tradMusic = Local.tr(currentMusicSetting);
-		HelpBtnOff.GetComponentInChildren<Text>().text = tradMusic;
+		currentSetting = LoadSave.loadHelp();
+		settingText = Local.tr(currentSetting);
+		HelpBtnOff.GetComponentInChildren<Text>().text = settingText;
 		
 		mainMenuAs = (GameObject.Find("_MENU_MAIN")).GetComponent<AudioSource>();
 		
@@ -304,7 +304,7 @@ GameObject backButtonObj;
 			skinSelectBtn = GameObject.Find("SkinSelectBtn");
 			skinBackBtn = GameObject.Find("SkinBackBtn");
 			btnSelectSkin = GameObject.Find("ball_select_btn");
-			btnUlockSkinAll = GameObject.Find("SkinUnlockAllBtn");
+			btnUnlockSkinAll = GameObject.Find("SkinUnlockAllBtn");
 		
 		
 		GameObject.Find ("skin_video_ad_request_text").GetComponent<Text> ().text = Local.tr ("watch_ad_to_unlock_ball");
@@ -337,7 +337,7 @@ GameObject backButtonObj;
 		GameObject.Find("SkinBackBtn").GetComponentInChildren<Text>().text = Local.tr("back");
 		GameObject.Find("SkinSelectBtn").GetComponentInChildren<Text>().text = Local.tr("select");
 		
-		btnUlockSkinAll.GetComponentInChildren<Text>().text = Local.tr("unlock_all");
+		btnUnlockSkinAll.GetComponentInChildren<Text>().text = Local.tr("unlock_all");
 		
 		GameObject.Find("_MENU_MAIN").GetComponent<SkinMenu>().updateSkinDesc(LevelMain.skinIndex);
 		
@@ -432,7 +432,7 @@ GameObject backButtonObj;
 		LeanTween.scale(skinBackBtn, new Vector3(0f, 0f, 0f), 0f).setEase(LeanTweenType.easeOutElastic).setDelay(0f);
 		LeanTween.scale(btnSelectSkin, new Vector3(0f, 0f, 0f), 0f).setEase(LeanTweenType.easeOutElastic).setDelay(0f);
 		
-		LeanTween.scale(btnUlockSkinAll, new Vector3(0f, 0f, 0f), 0f).setEase(LeanTweenType.easeOutElastic).setDelay(0f);
+		LeanTween.scale(btnUnlockSkinAll, new Vector3(0f, 0f, 0f), 0f).setEase(LeanTweenType.easeOutElastic).setDelay(0f);
 		
 		LeanTween.scale(skinBtnLeft, new Vector3(1f, 1f, 1f), 1f).setEase(LeanTweenType.easeOutElastic).setDelay(0.1f);
 		LeanTween.scale(skinBtnRight, new Vector3(1f, 1f, 1f), 1f).setEase(LeanTweenType.easeOutElastic).setDelay(0.1f);
@@ -460,10 +460,10 @@ GameObject backButtonObj;
 		LeanTween.scale(skinBackBtn, new Vector3(1f, 1f, 1f), 1f).setEase(LeanTweenType.easeOutElastic).setDelay(0.1f);
 		LeanTween.scale(btnSelectSkin, new Vector3(1f, 1f, 1f), 1f).setEase(LeanTweenType.easeOutElastic).setDelay(0.1f);
 		
-		LeanTween.scale(btnUlockSkinAll, new Vector3(1f, 1f, 1f), 1f).setEase(LeanTweenType.easeOutElastic).setDelay(0.1f);
+		LeanTween.scale(btnUnlockSkinAll, new Vector3(1f, 1f, 1f), 1f).setEase(LeanTweenType.easeOutElastic).setDelay(0.1f);
 		
 		if(isPremium){
-			btnUlockSkinAll.transform.localPosition = new Vector3(-1000f, -1000f, 0);
+			btnUnlockSkinAll.transform.localPosition = new Vector3(-1000f, -1000f, 0);
 		}
 		
 		GameObject.Find("_MENU_MAIN").GetComponent<SkinMenu>().updateSkinDesc(LevelMain.skinIndex);
@@ -529,9 +529,9 @@ GameObject backButtonObj;
 			GameObject.Find("Main Camera").GetComponent<AudioSource>().Pause();
 		}
 		
-		string tradMusic = Local.tr(setting);
+		string settingText = Local.tr(setting);
 		
-		MusicBtnOff.GetComponentInChildren<Text>().text = tradMusic;
+		MusicBtnOff.GetComponentInChildren<Text>().text = settingText;
 	}
 	
 	public void soundSwitch(){
@@ -551,9 +551,9 @@ GameObject backButtonObj;
 		
 		mainMenuAs.PlayOneShot(buttonClick, SoundManager.getFinalSoundVol(SoundManager.vsButtonClick));
 		
-		string tradMusic = Local.tr(setting);
+		string settingText = Local.tr(setting);
 		
-		SoundBtnOff.GetComponentInChildren<Text>().text = tradMusic;
+		SoundBtnOff.GetComponentInChildren<Text>().text = settingText;
 	}
 	
 	public void helpSwitch(){
@@ -573,9 +573,9 @@ GameObject backButtonObj;
 		
 		mainMenuAs.PlayOneShot(buttonClick, SoundManager.getFinalSoundVol(SoundManager.vsButtonClick));
 		
-		string tradMusic = Local.tr(setting);
+		string settingText = Local.tr(setting);
 		
-		HelpBtnOff.GetComponentInChildren<Text>().text = tradMusic;
+		HelpBtnOff.GetComponentInChildren<Text>().text = settingText;
 	}
 	
 	public void langSwitch(){
@@ -596,9 +596,9 @@ GameObject backButtonObj;
 		
 		LoadSave.saveLanguage(setting);
 		
-		string tradText = Local.tr(setting);
+		string settingText = Local.tr(setting);
 		
-		LanguageEn.GetComponentInChildren<Text>().text = tradText;
+		LanguageEn.GetComponentInChildren<Text>().text = settingText;
 		
 		Local.lng = LoadSave.loadLanguage();
 		

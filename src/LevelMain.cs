@@ -566,10 +566,10 @@ public class LevelMain : MonoBehaviour {
         }
 
 		// Count the enemies that are still active
-		int enemyNotActiveCount = 0;
+		int enemyActiveCount = 0;
 		foreach(GameObject enemy in enemies){
 			if(enemy.activeSelf){
-				enemyNotActiveCount++;
+				enemyActiveCount++;
 			}
 		}
 
@@ -589,7 +589,7 @@ public class LevelMain : MonoBehaviour {
         }
 
 		if (gameMode == LevelMain.GAME_MODE_ADV) {
-			if (enemyNotActiveCount < 1 && player.activeSelf && levelCompleteStage == 0) {
+			if (enemyActiveCount < 1 && player.activeSelf && levelCompleteStage == 0) {
                 levelCompleteStage = 1;
 				AdsTools.loadInterstitialAd ();
 			}
@@ -618,7 +618,7 @@ public class LevelMain : MonoBehaviour {
 				levelCompleteStage = 3;
 			}
 
-			if (levelCompleteStage == 3 && enemyNotActiveCount < 1 && (player.activeSelf) && (progressUpdated == false)) {
+			if (levelCompleteStage == 3 && enemyActiveCount < 1 && (player.activeSelf) && (progressUpdated == false)) {
 				//LOAD COMPLETE WINDOW
 				victoryLevel ();
                 progressUpdated = true;
@@ -1303,48 +1303,48 @@ public class LevelMain : MonoBehaviour {
 		float eventposy = rayonscreenpos.y - Screen.height/2;
 
 
-		GameObject polledScorePickInfo = thisRef.scorePickInfoPool[thisRef.currentPickInfoIndex];
+		GameObject pooledScorePickInfo = thisRef.scorePickInfoPool[thisRef.currentPickInfoIndex];
 		thisRef.currentPickInfoIndex++;
 		if (thisRef.currentPickInfoIndex >= 9) {
             thisRef.currentPickInfoIndex = 0;
 		}
 
-        polledScorePickInfo.transform.SetParent(canv.transform);
-        polledScorePickInfo.GetComponent<RectTransform>().localPosition = new Vector3(eventposx, eventposy, 0);
+        pooledScorePickInfo.transform.SetParent(canv.transform);
+        pooledScorePickInfo.GetComponent<RectTransform>().localPosition = new Vector3(eventposx, eventposy, 0);
 
 		if (isCombo)
 		{
-			polledScorePickInfo.GetComponent<Text> ().color = Color.red;
-			polledScorePickInfo.GetComponent<Text> ().text = "X"+comboCount+" +" + scoreToAdd;
+			pooledScorePickInfo.GetComponent<Text> ().color = Color.red;
+			pooledScorePickInfo.GetComponent<Text> ().text = "X"+comboCount+" +" + scoreToAdd;
 		}
 		else
 		{
-			polledScorePickInfo.GetComponent<Text> ().color = Color.yellow;
-			polledScorePickInfo.GetComponent<Text> ().text = "+" + scoreToAdd;
+			pooledScorePickInfo.GetComponent<Text> ().color = Color.yellow;
+			pooledScorePickInfo.GetComponent<Text> ().text = "+" + scoreToAdd;
 		}
 
 		if (customtext != string.Empty) {
-			polledScorePickInfo.GetComponent<Text> ().color = Color.white;
-			polledScorePickInfo.GetComponent<Text> ().text = customtext;
+			pooledScorePickInfo.GetComponent<Text> ().color = Color.white;
+			pooledScorePickInfo.GetComponent<Text> ().text = customtext;
 			bool isActiveGUI = (LevelMain.gameMode == LevelMain.GAME_MODE_ADV) && (LevelMain.getCurrentLevelNumber () != 0);
 			if (LevelMain.gameMode == LevelMain.GAME_MODE_ARENA) {
 				isActiveGUI = true;
 			}
 			if (isActiveGUI) {
-				LeanTween.scale (polledScorePickInfo, new Vector3 (0f, 0f, 0f), 0f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
-				LeanTween.scale (polledScorePickInfo, new Vector3 (1.5f, 1.5f, 1.5f), 1f).setEase (LeanTweenType.easeInOutSine).setDelay (delay);
-				LeanTween.move (polledScorePickInfo, new Vector2 (eventposx + Screen.width / 2, eventposy + Screen.height / 2 + 50), 1f).setEase (LeanTweenType.easeInOutSine).setDelay (delay);
-				LeanTween.scale (polledScorePickInfo, new Vector3 (0f, 0f, 0f), 1f).setEase (LeanTweenType.easeInOutSine).setDelay (1 + delay);
+				LeanTween.scale (pooledScorePickInfo, new Vector3 (0f, 0f, 0f), 0f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
+				LeanTween.scale (pooledScorePickInfo, new Vector3 (1.5f, 1.5f, 1.5f), 1f).setEase (LeanTweenType.easeInOutSine).setDelay (delay);
+				LeanTween.move (pooledScorePickInfo, new Vector2 (eventposx + Screen.width / 2, eventposy + Screen.height / 2 + 50), 1f).setEase (LeanTweenType.easeInOutSine).setDelay (delay);
+				LeanTween.scale (pooledScorePickInfo, new Vector3 (0f, 0f, 0f), 1f).setEase (LeanTweenType.easeInOutSine).setDelay (1 + delay);
 			} else {
-				LeanTween.scale (polledScorePickInfo, new Vector3 (0f, 0f, 0f), 0f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
-				LeanTween.move (polledScorePickInfo, new Vector2 (eventposx + Screen.width / 2, eventposy + Screen.height / 2 + 50), 0f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
-				LeanTween.scale (polledScorePickInfo, new Vector3 (0f, 0f, 0f), 0f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
+				LeanTween.scale (pooledScorePickInfo, new Vector3 (0f, 0f, 0f), 0f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
+				LeanTween.move (pooledScorePickInfo, new Vector2 (eventposx + Screen.width / 2, eventposy + Screen.height / 2 + 50), 0f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
+				LeanTween.scale (pooledScorePickInfo, new Vector3 (0f, 0f, 0f), 0f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
 			}
 
 		} else {
-			LeanTween.scale (polledScorePickInfo, new Vector3 (1.5f, 1.5f, 1.5f), 0.6f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
-			LeanTween.move (polledScorePickInfo, new Vector2 (eventposx + Screen.width / 2, eventposy + Screen.height / 2 + 100), 0.8f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
-			LeanTween.scale (polledScorePickInfo, new Vector3 (0f, 0f, 0f), 0.6f).setEase (LeanTweenType.easeInOutSine).setDelay (0.6f);
+			LeanTween.scale (pooledScorePickInfo, new Vector3 (1.5f, 1.5f, 1.5f), 0.6f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
+			LeanTween.move (pooledScorePickInfo, new Vector2 (eventposx + Screen.width / 2, eventposy + Screen.height / 2 + 100), 0.8f).setEase (LeanTweenType.easeInOutSine).setDelay (0f);
+			LeanTween.scale (pooledScorePickInfo, new Vector3 (0f, 0f, 0f), 0.6f).setEase (LeanTweenType.easeInOutSine).setDelay (0.6f);
 		}
 	}
 

@@ -65,9 +65,9 @@ public class PredictBreakIce : MonoBehaviour {
 
     void OnCollisionEnter(Collision hit)
     {
-        Rigidbody playerRgBody = hit.gameObject.GetComponent<Rigidbody>();
+        Rigidbody hitRgBody = hit.gameObject.GetComponent<Rigidbody>();
 
-        if (hit.gameObject.tag == "Player" || hit.gameObject.tag == "Enemy" || (bool) playerRgBody)
+        if (hit.gameObject.tag == "Player" || hit.gameObject.tag == "Enemy" || hitRgBody)
         {
             if(isBrokenStage == 0)
             {

@@ -51,11 +51,11 @@ public class SkinMenu : MonoBehaviour
     public void updateSkinDesc (int skinIndex)
     {
 
-        int starsNeeded = LoadSave.loadCollectedStars ();
+        int starsCollected = LoadSave.loadCollectedStars ();
         int starsNeedToUnlock = GameData.skinUnlockPrice [skinIndex];
         int starsNeedToUnlockDiscount = GameData.skinUnlockPriceDiscount [skinIndex];
         bool showUnlockedSkin = false;
-        if (starsNeeded >= starsNeedToUnlock) {
+        if (starsCollected >= starsNeedToUnlock) {
             showUnlockedSkin = true; 
         } else if (LoadSave.loadUnlockedSkin (skinIndex) == 1) {
             showUnlockedSkin = true; 
@@ -70,13 +70,13 @@ public class SkinMenu : MonoBehaviour
         } else {
             GameObject.Find ("skin_lock").transform.localScale = new Vector3 (1, 1, 1);
             GameObject.Find ("skin_chest").transform.localScale = new Vector3 (1, 1, 1);
-            string drd_lang = Local.tr ("collect_stars_unlock");
-            drd_lang = drd_lang.Replace ("{N}", starsNeedToUnlock.ToString ());
-            GameObject.Find ("skin_title").GetComponent<Text> ().text = drd_lang;
-            drd_lang = Local.tr ("unlock_for");
-            drd_lang = drd_lang.Replace ("{N}", starsNeedToUnlockDiscount.ToString ());
-            GameObject.Find ("SkinSelectBtn").GetComponentInChildren<Text> ().text = drd_lang; 
-            if (starsNeeded < starsNeedToUnlockDiscount) {
+            string translatedText = Local.tr ("collect_stars_unlock");
+            translatedText = translatedText.Replace ("{N}", starsNeedToUnlock.ToString ());
+            GameObject.Find ("skin_title").GetComponent<Text> ().text = translatedText;
+            translatedText = Local.tr ("unlock_for");
+            translatedText = translatedText.Replace ("{N}", starsNeedToUnlockDiscount.ToString ());
+            GameObject.Find ("SkinSelectBtn").GetComponentInChildren<Text> ().text = translatedText; 
+            if (starsCollected < starsNeedToUnlockDiscount) {
                 GameObject.Find ("SkinSelectBtn").GetComponent<Button> ().enabled = false;
                 GameObject.Find ("SkinSelectBtn").GetComponentInChildren<Text> ().text = "<color=#ff0000ff>" + LoadSave.loadCollectedStars ().ToString () + "/" + starsNeedToUnlockDiscount.ToString () + "</color>";
             } else
@@ -106,11 +106,11 @@ public class SkinMenu : MonoBehaviour
         if (currentSkinIndex >= totalSkins - 1)
             return;
         
-        int starsNeeded = LoadSave.loadCollectedStars ();
+        int starsCollected = LoadSave.loadCollectedStars ();
         int starsNeedToUnlock = GameData.skinUnlockPrice [currentSkinIndex];
         int starsNeedToUnlockDiscount = GameData.skinUnlockPriceDiscount [currentSkinIndex];
         bool showUnlockedSkin = false;
-        if (starsNeeded >= starsNeedToUnlock) {
+        if (starsCollected >= starsNeedToUnlock) {
             showUnlockedSkin = true; 
         } else if (LoadSave.loadUnlockedSkin (currentSkinIndex) == 1) {
             showUnlockedSkin = true; 
@@ -127,7 +127,7 @@ public class SkinMenu : MonoBehaviour
             GameObject.Find ("SkinCanvas").SetActive (false);
             AdsTools.showInterstitialAd ();
 
-        } else if (starsNeeded >= starsNeedToUnlockDiscount) {
+        } else if (starsCollected >= starsNeedToUnlockDiscount) {
             // show unlock skin ad request
             showSkinUnlockAdRequest ();
         }

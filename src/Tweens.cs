@@ -35,8 +35,8 @@ public class Tweens : MonoBehaviour
 		int len = tweens.Count;
 		string objId = "";
 		for (int i = 0; i < len; i++) {
-			TweenObj me = (TweenObj)tweens.ElementAt (i);
-			objId = me.objId;
+			TweenObj tweenObj = (TweenObj)tweens.ElementAt (i);
+			objId = tweenObj.objId;
 			if (objId == objName) {
 				return i;
 			}
@@ -49,10 +49,10 @@ public class Tweens : MonoBehaviour
 		int len = tweens.Count;
 		string objId = "";
 		for (int i = 0; i < len; i++) {
-			TweenObj me = (TweenObj)tweens.ElementAt (i);
-			objId = me.objId;
+			TweenObj tweenObj = (TweenObj)tweens.ElementAt (i);
+			objId = tweenObj.objId;
 			if (objId == objName) {
-				return me.tweenId;
+				return tweenObj.tweenId;
 			}
 		}
 		return -1;
