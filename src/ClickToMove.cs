@@ -177,11 +177,11 @@ public class ClickToMove : MonoBehaviour {
 		}
 
 		if (!levelMain) {
-			levelMain = levelRef.gameObject.GetComponent<LevelMain>();
+			levelMain = levelRef.GetComponent<LevelMain>();
 		}
 
 		if (!invManager) {
-			invManager = levelRef.gameObject.GetComponent<InventoryManager>();
+			invManager = levelRef.GetComponent<InventoryManager>();
 		}
 
 		// First-frame setup: clears all bonus counters, hides their inventory buttons, picks the
@@ -491,9 +491,8 @@ public class ClickToMove : MonoBehaviour {
 	            if (!PickUpStarEffectParticleSystem) {
 	            	PickUpStarEffectParticleSystem = PickUpStarEffect.GetComponent<ParticleSystem>();
 	            }
-				Vector3 effectPosition = new Vector3(hit.gameObject.transform.position.x, hit.gameObject.transform.position.y, hit.gameObject.transform.position.z);
 				PickUpStarEffectParticleSystem.Stop();
-				PickUpStarEffect.transform.position = effectPosition;
+				PickUpStarEffect.transform.position = hit.gameObject.transform.position;
 				PickUpStarEffectParticleSystem.Play();
 
 	            if (LevelMain.gameMode == LevelMain.GAME_MODE_ARENA) {

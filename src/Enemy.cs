@@ -102,7 +102,7 @@ public class Enemy : MonoBehaviour{
 			dist = (player.transform.position - transform.position).magnitude;
 		}
 		
-		if(ability==4 && dist<2 && dist<2){
+		if(ability==4 && dist<2){
 			if(player.GetComponent<Rigidbody>().velocity.magnitude>2){
 				if(thisRigidBody.velocity.magnitude<2 && lastEvasionInterval>evasionIntervalLimit){				
 					int rand = Random.Range(0,3);
@@ -268,8 +268,7 @@ public class Enemy : MonoBehaviour{
 					
 					//add power if items need it
 					float pwr = impulsePower;
-					int skinAbility2 = GameData.getSkinAbility (LevelMain.skinIndex);
-					if (skinAbility2 == 2) {
+					if (skinAbility == 2) {
 						pwr*=0.85f;
 					}
 					dir.Normalize();
@@ -358,8 +357,7 @@ public class Enemy : MonoBehaviour{
 			LevelMain.score+=addScore;
 			LevelMain.comboStarTimer = 3;
 			
-			int skinAbilityComboStar = GameData.getSkinAbility (LevelMain.skinIndex);
-			if (skinAbilityComboStar == 5) {//"Star":
+			if (skinAbility == 5) {//"Star":
 				LevelMain.comboStarTimer = 4;
 			}
 			
@@ -434,9 +432,8 @@ public class Enemy : MonoBehaviour{
 			if(!PickUpStarEffectParticleSystem) {
 				PickUpStarEffectParticleSystem = PickUpStarEffect.GetComponent<ParticleSystem>();
 			}
-			Vector3 pos = new Vector3 (hit.gameObject.transform.position.x, hit.gameObject.transform.position.y, hit.gameObject.transform.position.z);
 			PickUpStarEffectParticleSystem.Stop();
-			PickUpStarEffect.transform.position = pos;
+			PickUpStarEffect.transform.position = hit.gameObject.transform.position;
 			PickUpStarEffectParticleSystem.Play();
 			
 			if(LevelMain.gameMode==LevelMain.GAME_MODE_ARENA){
@@ -456,7 +453,7 @@ public class Enemy : MonoBehaviour{
 		if(respawnPoints==null){
 			respawnPoints = GameObject.FindGameObjectsWithTag("ArenaRespawnPoint");
 			for(int i=0; i<respawnPoints.Length; i++){
-				respawnPoints[i].gameObject.GetComponent<Renderer>().enabled = false;
+				respawnPoints[i].GetComponent<Renderer>().enabled = false;
 			}
 		}
 		int respCount = respawnPoints.Length;

@@ -36,7 +36,7 @@ public class EnemyMenu : MonoBehaviour
 		if(thisRigidBody == null)
 		{
 			thisRigidBody = GetComponent<Rigidbody>();
-		};
+		}
 		
 		// A zero sleep threshold keeps the body from falling asleep, so the per-frame torque and
 		// velocity changes keep acting on it.
@@ -63,7 +63,7 @@ public class EnemyMenu : MonoBehaviour
 		if(thisRigidBody == null)
 		{
 			thisRigidBody = GetComponent<Rigidbody>();
-		};
+		}
 		
 		thisRigidBody.inertiaTensorRotation = new Quaternion(0.01f, 0.01f, 0.01f, 1.0f);
 		// A torque opposite the angular velocity works as rotational damping, scaled by frame
@@ -73,7 +73,7 @@ public class EnemyMenu : MonoBehaviour
 		if(thisRigidBody.velocity.magnitude < 0.01f)
 		{
 			thisRigidBody.velocity = new Vector3(0f, 0f, 0f);
-		};
+		}
 		
         lastActionCounter += 1f * currentDelta;
 
@@ -102,7 +102,7 @@ public class EnemyMenu : MonoBehaviour
 					if(enemyVelLen > 2.0f)
 					{
 						return;
-					};
+					}
 
 					vectorToShot.Normalize();
 					vectorToShot *= impulsePower;

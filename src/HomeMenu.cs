@@ -105,8 +105,7 @@ GameObject backButtonObj;
 		
 		// SET LEVELS PAGE
 		
-		string latestLevel;
-		latestLevel = PlayerPrefs.GetString ("latest_level", "0");
+		string latestLevel = PlayerPrefs.GetString ("latest_level", "0");
 		
 		int currentLevelInt = int.Parse(latestLevel);
 		
@@ -235,7 +234,7 @@ GameObject backButtonObj;
 		settingText = Local.tr(currentSetting);
 		HelpBtnOff.GetComponentInChildren<Text>().text = settingText;
 		
-		mainMenuAs = (GameObject.Find("_MENU_MAIN")).GetComponent<AudioSource>();
+		mainMenuAs = GameObject.Find("_MENU_MAIN").GetComponent<AudioSource>();
 		
 		// START POSITIONS ON MENU
 		LeanTween.scale(playButtonBtn, new Vector3(0f, 0f, 0f), 0f).setEase(LeanTweenType.easeOutElastic).setDelay(0f);
@@ -254,8 +253,8 @@ GameObject backButtonObj;
 		
 		GameObject.Find ("ball_select_btn").transform.position = new Vector3(bpos.x, bpos.y + (Screen.height / 4.5f), 0f);
 		
-		GameObject.Find ("main_score_text").GetComponent<Text> ().text = (LoadSave.loadCollectedStars ()).ToString () + "/" + (LoadSave.loadTotalStars()).ToString();
-		GameObject.Find ("main_score_text_skin").GetComponent<Text> ().text = (LoadSave.loadCollectedStars ()).ToString () + "/" + (LoadSave.loadTotalStars()).ToString();
+		GameObject.Find ("main_score_text").GetComponent<Text> ().text = LoadSave.loadCollectedStars ().ToString () + "/" + LoadSave.loadTotalStars().ToString();
+		GameObject.Find ("main_score_text_skin").GetComponent<Text> ().text = LoadSave.loadCollectedStars ().ToString () + "/" + LoadSave.loadTotalStars().ToString();
 		
 		GameObject.Find("SkinCamera").transform.LookAt( GameObject.Find("Sphere").transform.position);
 		

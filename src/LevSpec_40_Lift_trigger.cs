@@ -20,8 +20,7 @@ public class LevSpec_40_Lift_trigger : MonoBehaviour {
 		Rigidbody hitRgb = hit.gameObject.GetComponent<Rigidbody>();
 		if (hit.gameObject.tag == "Player" || hit.gameObject.tag == "Enemy" || hitRgb) {	
 			if (isBrokenStage == 0) {
-				float len = 0;
-				len = Vector3.Dot(hit.contacts[0].normal, hit.relativeVelocity);
+				float len = Vector3.Dot(hit.contacts[0].normal, hit.relativeVelocity);
 					if (len > 1) {
 						isBrokenStage = 1;
 						GameObject lift = GameObject.Find ("lift_lev_40");

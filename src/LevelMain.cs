@@ -105,7 +105,7 @@ public class LevelMain : MonoBehaviour {
 	public static int iceBreakCount; //How many ice balks the player broke in this level
 
     private GameObject snowEffect;
-    private Boolean snowEffectExist = true;
+    private bool snowEffectExist = true;
 
     private double levelCompletedEndTimer = 0;
     public static int levelCompleteStage = 0; //для тайм-бонуса. Если 0 - идет игра, если дошел до 1 - т.е. закончил игру, шоу таймрейт бонус.
@@ -153,8 +153,7 @@ public class LevelMain : MonoBehaviour {
 			gameMode = LevelMain.GAME_MODE_ADV;			
 		}
         mpcr = GameObject.Find("_MultipurposeCameraRig");
-        AudioSource audioMpcr = mpcr.GetComponent<AudioSource>();
-        audioSource = audioMpcr;
+        audioSource = mpcr.GetComponent<AudioSource>();
 	}
 
 	void Start () {
@@ -326,11 +325,11 @@ public class LevelMain : MonoBehaviour {
 
         if (gameMode == LevelMain.GAME_MODE_ADV)
         {
-            pauseTitle.text = Local.tr("level", "default") + " " + ((LevelMain.getCurrentLevelNumber()) + 1) + " - " + Local.tr("pause", "default");
+            pauseTitle.text = Local.tr("level", "default") + " " + (LevelMain.getCurrentLevelNumber() + 1) + " - " + Local.tr("pause", "default");
         }
         else
         {
-            pauseTitle.text = Local.tr("arena", "default") + " " + ((LevelMain.getCurrentArenaNumber()) + 1) + " - " + Local.tr("pause", "default");
+            pauseTitle.text = Local.tr("arena", "default") + " " + (LevelMain.getCurrentArenaNumber() + 1) + " - " + Local.tr("pause", "default");
         }
 
 		//Скрытие всех окон, останавливаем время
@@ -422,7 +421,6 @@ public class LevelMain : MonoBehaviour {
             LevelMain.scoreStarCombo = 275;
         }
 
-        skinAbil = GameData.getSkinAbility(LevelMain.skinIndex);
         if (skinAbil == 8)
         {
             LevelMain.scoreStar = 1100;
@@ -461,8 +459,7 @@ public class LevelMain : MonoBehaviour {
 
     private void removeAdsClicked()
     {
-        GameObject pCanvas = PremiumWindow.premCanvas;
-        pCanvas.SetActive(true);
+        PremiumWindow.premCanvas.SetActive(true);
     }
 
 	private void rateGameButtonClick(){
@@ -603,7 +600,7 @@ public class LevelMain : MonoBehaviour {
 				score = score + levelCompleteBonusScore;
 
 				if (starsCountPickedUp == starsCountTotal) {
-					score = (int)((float)score * 1.3f);
+					score = (int)(score * 1.3f);
 				}
 
 				updateScoreGUI ();
@@ -683,8 +680,8 @@ public class LevelMain : MonoBehaviour {
 			GameObject refEnemy = enemyTypes[rId];
 
 			GameObject newEnemy = (GameObject)Instantiate(refEnemy, refEnemy.GetComponent<Enemy>().getRespawnPosition(), Quaternion.identity);
-			newEnemy.gameObject.GetComponent<Rigidbody> ().velocity = new Vector3 (0, 0, 0);
-			newEnemy.gameObject.GetComponent<Enemy> ().lastActionCounter = 0;
+			newEnemy.GetComponent<Rigidbody> ().velocity = new Vector3 (0, 0, 0);
+			newEnemy.GetComponent<Enemy> ().lastActionCounter = 0;
 
 			arenaInstantiateCounter = 0;
 			arenaEnemiesAddedCount++;
@@ -799,7 +796,7 @@ public class LevelMain : MonoBehaviour {
         GameObject.Find("levels_soon_text").GetComponent<Text>().text = Local.tr("new_levels_soon", "default");
         GameObject.Find("level_cmp_info_window").transform.localScale = new Vector3(0f, 0f, 0f);
 
-        Text victoryText = (Text)LevelCmpText.GetComponent<Text>();
+        Text victoryText = LevelCmpText.GetComponent<Text>();
 
 		victoryText.text = Local.tr ("level_complete", "default").Replace ("{N}", "<color=#ffd800ff>" + (getCurrentLevelNumber () + 1).ToString () + "</color>");
 
@@ -910,8 +907,7 @@ public class LevelMain : MonoBehaviour {
 		//Набрать всего очков
 		Achievements.tryAchieve(10,LoadSave.loadTotalScore(),-1);
 		//Затратить времени
-		int totalTimeAch = (int)timer;
-		Achievements.tryAchieve(11,totalTimeAch,-1);
+		Achievements.tryAchieve(11,(int)timer,-1);
 		//Собрать всего звезд
 		Achievements.tryAchieve(12,LoadSave.loadCollectedStars(),-1);
 		//Сломать всего льдин
@@ -922,9 +918,7 @@ public class LevelMain : MonoBehaviour {
 		//Лидерборд
 		int personalHighscore = LoadSave.loadTotalScore();
 
-        long convPersonalHighscore = personalHighscore;
-
-        Social.ReportScore(convPersonalHighscore, "LEADERBOARD_ID_OVERALL", success => { });
+        Social.ReportScore(personalHighscore, "LEADERBOARD_ID_OVERALL", success => { });
 
         if (HomeMenu.isPremium)
         {
@@ -1017,7 +1011,7 @@ public class LevelMain : MonoBehaviour {
 		}
 
 		LevelCompleteWindow.SetActive (true);
-		Text victoryText = (Text)LevelCmpText.GetComponent<Text>();
+		Text victoryText = LevelCmpText.GetComponent<Text>();
 		GameObject.Find("rate_game").transform.localScale = new Vector3(0f, 0f, 0f);
 		GameObject.Find("rate_game_image").transform.localScale = new Vector3(0f, 0f, 0f);
 		GameObject.Find("rate_game_button").transform.localScale = new Vector3(0f, 0f, 0f);
@@ -1080,8 +1074,7 @@ public class LevelMain : MonoBehaviour {
 			break;
 		}
 		
-		long arenaScore = score;
-		Social.ReportScore(arenaScore, leaderboardid, success => { });
+		Social.ReportScore(score, leaderboardid, success => { });
         if (HomeMenu.isPremium)
         {
             GameObject.Find("RemoveAdsBtn").transform.localPosition = new Vector3(-10000, -10000, 0);
@@ -1186,7 +1179,6 @@ public class LevelMain : MonoBehaviour {
 			if (player.activeSelf == true) {
 				pauseClicked ();
 				player.SetActive (false);
-				GameObject preSceneCounter = GameObject.Find ("playerMass");
 			} else {
 				Application.LoadLevel ("Menu");
 			}

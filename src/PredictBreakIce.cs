@@ -71,12 +71,10 @@ public class PredictBreakIce : MonoBehaviour {
         {
             if(isBrokenStage == 0)
             {
-                float colDot = 0f;
-
                 // Only speed along the first contact normal counts. A normal of (0,1,0) with
                 // relative velocity (0,3,0) gives 3 and breaks the ice, while a hit sliding along
                 // the surface gives about 0 and does not.
-                colDot = Vector3.Dot(hit.contacts[0].normal, hit.relativeVelocity);
+                float colDot = Vector3.Dot(hit.contacts[0].normal, hit.relativeVelocity);
                 if (colDot > 1)
                 {
                     Destroy(GetComponent<Collider>());

@@ -84,8 +84,7 @@ public class TutorialLevel : MonoBehaviour {
 				rigid.mass = 1000000;
 				
 				LevelStartHelpWindow.SetActive(true);
-				string textStr = Local.tr("tutor_help_2", "default");
-				levelHelpWindowText.text = textStr;
+				levelHelpWindowText.text = Local.tr("tutor_help_2", "default");
 				
 				arrow1a.SetActive(false);
 				plane2.SetActive(false);
@@ -111,14 +110,13 @@ public class TutorialLevel : MonoBehaviour {
 				playerRigid.mass = 1000000;
 				
 				LevelStartHelpWindow.SetActive(true);
-				string textStr = Local.tr("tutor_help_3", "default");
-				levelHelpWindowText.text = textStr; 
+				levelHelpWindowText.text = Local.tr("tutor_help_3", "default");
 				plane3.SetActive(false);
 				enemyB3.makeSleep(false);
 				enemyDB.makeSleep(false);
 				
-				enemyB3.GetComponent<Enemy>().lastActionCounter = enemyB3.GetComponent<Enemy>().actionCounterLimit-1;
-				enemyDB.GetComponent<Enemy>().lastActionCounter = enemyDB.GetComponent<Enemy>().actionCounterLimit-1;
+				enemyB3.lastActionCounter = enemyB3.actionCounterLimit-1;
+				enemyDB.lastActionCounter = enemyDB.actionCounterLimit-1;
 				
 				tutorStage = 4;
 				LevelMain.alreadyPaused = true;

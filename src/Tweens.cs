@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Linq.Expressions;
 using System.Linq;
 
 class TweenObj {
@@ -35,7 +34,7 @@ public class Tweens : MonoBehaviour
 		int len = tweens.Count;
 		string objId = "";
 		for (int i = 0; i < len; i++) {
-			TweenObj tweenObj = (TweenObj)tweens.ElementAt (i);
+			TweenObj tweenObj = tweens.ElementAt (i);
 			objId = tweenObj.objId;
 			if (objId == objName) {
 				return i;
@@ -49,7 +48,7 @@ public class Tweens : MonoBehaviour
 		int len = tweens.Count;
 		string objId = "";
 		for (int i = 0; i < len; i++) {
-			TweenObj tweenObj = (TweenObj)tweens.ElementAt (i);
+			TweenObj tweenObj = tweens.ElementAt (i);
 			objId = tweenObj.objId;
 			if (objId == objName) {
 				return tweenObj.tweenId;

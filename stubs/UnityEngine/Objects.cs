@@ -70,7 +70,6 @@ namespace UnityEngine
 			foreach (Type t in types) if (t != typeof(RectTransform)) Host.Created(Add(t));
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
