@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The level jobs L1-L10 played from the example's menu on the generic table, and the rules they
+// The level jobs played from the example's menu on the generic table, and the rules they
 // rest on: shot strength, combos, the time bonus, the best score kept, a rewarded skip.
 public class LevelTests
 {
@@ -73,7 +73,7 @@ public class LevelTests
 	const string Result = "frames 180";
 
 	[Fact]
-	public void L1_ALevelStartsWithItsDescriptionOnLevel1OrWithTipsElsePlayStartsAtOnce()
+	public void ALevelStartsWithItsDescriptionOnLevel1OrWithTipsElsePlayStartsAtOnce()
 	{
 		Play first = Level(1, "frames 5", "text LevelStartHelpWindowPanelDesc");
 		Assert.StartsWith("[text] LevelStartHelpWindowPanelDesc: Tap on the arrow", Out(first, "text LevelStartHelpWindowPanelDesc"));
@@ -97,7 +97,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L2_ATapPushesThePlayerTowardTheTappedPointUnlessTheBallIsTooFast()
+	public void ATapPushesThePlayerTowardTheTappedPointUnlessTheBallIsTooFast()
 	{
 		Play p = Level(7, "state Player", "tap 1100 360", "frames 1", "state Player", "state tapposition", "frames 5", "state tapposition",
 			"tap 1100 360", "frames 1", "state turn_wait");
@@ -124,7 +124,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L3_ScrollAndPinchMoveTheCameraWithinItsRangeAndTheNextTapSavesIt()
+	public void ScrollAndPinchMoveTheCameraWithinItsRangeAndTheNextTapSavesIt()
 	{
 		Play p = Level(7, C(Repeat(7, "scroll 1"), "state MainCamera", "pinch 30", "state MainCamera", "pinch 300", "state MainCamera",
 			"prefs", "tap 1100 360"));
@@ -139,7 +139,7 @@ public class LevelTests
 	// Each enemy shows its warning, then pushes toward the player when it sees it; the sly one
 	// aims beside it, the red one evades a fast player.
 	[Fact]
-	public void L4_EnemiesWarnThenPushTowardThePlayerWithTheirAbilities()
+	public void EnemiesWarnThenPushTowardThePlayerWithTheirAbilities()
 	{
 		string[] names = { "Enemy1", "Enemy2", "Enemy3", "Enemy4" };
 		Play p = Level(7, Repeat(130, C("frames 2", "state shield(Clone)", names.Select(n => "state " + n).ToArray())));
@@ -191,7 +191,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L5_AnEnemyInAHoleScoresWithCombosAndLeavesTheTable()
+	public void AnEnemyInAHoleScoresWithCombosAndLeavesTheTable()
 	{
 		Play p = Level(7, "hit Enemy1 Hole1 2", "text ScoreCounter", "state Enemy1", "state EnemyDropEffect(Clone)", "frames 30",
 			"hit Enemy2 Hole1 2", "text ScoreCounter", "text ComboCounterText");
@@ -216,7 +216,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L6_StarsScoreAndBonusItemsRunTheirSeconds()
+	public void StarsScoreAndBonusItemsRunTheirSeconds()
 	{
 		Play p = Level(7, C("frames 120", "hit Player Star1 1", "hit Player Star2 1", "text ScoreCounter", "hit Player ItemShield 1",
 			"state itemBtn1", "frames 1", "state PlayerShieldWay1(Clone)", Repeat(140, "frames 1", "state Enemy1"), "frames 20", "state itemBtn1"));
@@ -236,7 +236,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L7_FinishingALevelShowsTheResultSavesItAndGoesOn()
+	public void FinishingALevelShowsTheResultSavesItAndGoesOn()
 	{
 		Play p = Level(7, C("frames 60", Enumerable.Range(1, 5).Select(i => "hit Player Star" + i + " 1").ToArray(), AllEnemiesDropped,
 			"text ScoreCounter", "frames 40", "text LevelCmpText", "text LevelCmpScoresText", "click rate_game_button", "click LevelCmpNextBtn", Result,
@@ -272,7 +272,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L8_FallingInAHoleEndsTheGameWithRestartMenuAndSkip()
+	public void FallingInAHoleEndsTheGameWithRestartMenuAndSkip()
 	{
 		Play p = Level(7, new[] { "help=on" }, "click OkBtn", "hit Player Hole1 2", "frames 2", "text LevelEndHelp", "frames 33", "click SkipLevelBtn",
 			"state skip_level_ad_panel", "click skip_level_no", "state skip_level_ad_panel", "click RestartButton", "click OkBtn", "hit Player Hole1 2",
@@ -309,7 +309,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L9_PauseStopsTimeAndItsButtonsResumeRestartLeaveAndSwitchSound()
+	public void PauseStopsTimeAndItsButtonsResumeRestartLeaveAndSwitchSound()
 	{
 		Play p = Level(7, "frames 15", "click PauseButton", "frames 60", "text TimeCounter", "click PauseSoundBtn", "text PauseSoundBtn",
 			"click PauseMusicBtn", "text PauseMusicBtn", "click PauseMusicBtn", "click PauseContinueButton", "state PauseCanvas", "key P", "state PauseCanvas",
@@ -328,7 +328,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L10_TheHudShowsPlayTimeScoreAndCombo()
+	public void TheHudShowsPlayTimeScoreAndCombo()
 	{
 		Play p = Level(7, "frames 1960", "text TimeCounter", "hit Player Star1 1", "hit Enemy1 Hole1 2", "text ScoreCounter", "text ComboCounterText");
 		Assert.Equal("[text] TimeCounter: 01:05", Out(p, "text TimeCounter"));

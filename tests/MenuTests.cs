@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The main menu's jobs M1-M10 through the "Menu" scene as the example builds it, and the rules
+// The main menu's jobs through the "Menu" scene as the example builds it, and the rules
 // they rest on: the skin price rule, the language reload. A player waits until the buttons have
 // grown in: the home menu's (Menu), the level pages' (Page), the options' and the skins' (Panel).
 [Collection("engine")]
@@ -26,7 +26,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M1_MainMenuStartsOnANewSave()
+	public void MainMenuStartsOnANewSave()
 	{
 		Play p = new Play().Run("text PlayButton", "text main_score_text", "state SkinCanvas", "state main_menu_help_panel",
 			"state panel_video_ad_req", "state menu_enemy1", "frames 900", "state menu_enemy1", "key Escape");
@@ -47,7 +47,7 @@ public class MenuTests
 	// In process, to read the menu ball's material: the saved skin at start, the browsed one, and
 	// the saved one again after SkinBackBtn.
 	[Fact]
-	public void M1_M7_SphereWearsTheChosenSkin()
+	public void SphereWearsTheChosenSkin()
 	{
 		string file = Path.GetTempFileName();
 		File.WriteAllText(file, "skin\t3\n");
@@ -77,7 +77,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_OptionsToggleAndSaveSettings()
+	public void OptionsToggleAndSaveSettings()
 	{
 		Play p = new Play().Run(Menu, "click OptionsButton", Panel, "click MusicBtnOff", "text MusicBtnOff", "click MusicBtnOff", "click HelpBtnOff",
 			"text HelpBtnOff", "click SoundBtnOff", "text SoundBtnOff", "click RestoreButton", "click BackButton", "click PlayButton", Page, "click lsb2");
@@ -103,7 +103,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_HelpPagesWrapBothWays()
+	public void HelpPagesWrapBothWays()
 	{
 		Play p = new Play().Run(Menu, "click HelpButton", "state main_menu_help_panel", "text main_menu_help_text", "click main_menu_help_left",
 			"text main_menu_help_text", "click main_menu_help_right", "click main_menu_help_right", "text main_menu_help_text",
@@ -116,7 +116,7 @@ public class MenuTests
 
 	// Levels 1-7 finished: the page of level 8 opens; level 9 is locked, level 7 is not.
 	[Fact]
-	public void M4_LevelPagesShowScoresStarsAndLocks()
+	public void LevelPagesShowScoresStarsAndLocks()
 	{
 		string[] rights = Enumerable.Repeat("click btn_right", 8).ToArray();
 		Play p = new Play(Finished(7, "latest_level=7")).Run(new[] { Menu, "click PlayButton", Page, "text lsb1", "text lsb2", "click lsb3", "state lock1",
@@ -134,7 +134,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M5_ArenasOpenUpToTheLastOpened()
+	public void ArenasOpenUpToTheLastOpened()
 	{
 		Play p = new Play().Run(Menu, "click PlayButton", Page, "click btn_arena", "text chooseLevel", "frames 5", "click lsb1", "click btn_back", "text chooseLevel");
 		Assert.True(p.HasStart("[text] chooseLevel: Complete levels") && p.Has("[text] chooseLevel: Select level"));
@@ -145,7 +145,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_LevelButtonLoadsItsLevelOfThePage()
+	public void LevelButtonLoadsItsLevelOfThePage()
 	{
 		Play p = new Play(Finished(8, "latest_level=8")).Run(Menu, "click PlayButton", Page, "click lsb4", "click lsb3");
 		Assert.Contains("[host] lsb4 does not respond", p.After("click lsb4"));
@@ -154,7 +154,7 @@ public class MenuTests
 
 	// 8 stars: skin 1 (10 stars, 6 with an ad) asks for the ad, which unlocks and selects it.
 	[Fact]
-	public void M7_SkinsBrowseAndUnlockWithAnAd()
+	public void SkinsBrowseAndUnlockWithAnAd()
 	{
 		Play p = new Play("lvl0=1;0;5;5;0", "lvl1=1;0;3;5;0").Run(Menu, "click ball_select_btn", Panel, "text skin_title", "click skin_btn_left",
 			"text skin_title", "click skin_btn_right", "click skin_btn_right", "text skin_title", "text SkinSelectBtn", Panel, "click SkinSelectBtn",
@@ -184,7 +184,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M8_PremiumPurchaseAnsweredUnpaid()
+	public void PremiumPurchaseAnsweredUnpaid()
 	{
 		Play p = new Play().Run(Menu, "click PlayButton", Page, "click LevelUnlockAllBtn", "state PremiumCanvas", "text premium_ok", "text premium_levels_desc",
 			"click premium_ok", "state PremiumCanvas", "click lsb2", "click btn_back", "click ball_select_btn", Panel, "click SkinUnlockAllBtn",
@@ -197,7 +197,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M9_ShareAchievementsLeaderboard()
+	public void ShareAchievementsLeaderboard()
 	{
 		Play p = new Play().Run(Menu, "click social_sh", "click trophy_image", "click leaderboard_image", "click social_fb", "click social_tw",
 			"click social_vk", "click social_in");
@@ -209,7 +209,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M10_ExitQuits()
+	public void ExitQuits()
 	{
 		Assert.Contains("[quit]", new Play().Run(Menu, "click ExitButton").After("click ExitButton"));
 	}

@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The arena (A1) and the special levels (S1-S6) reached from the example's menu, and the rules
+// The arena and the special levels reached from the example's menu, and the rules
 // they rest on: the arena's spawn limit, the distance at which an item comes back, the threshold
 // of a hit that breaks the ice, the bounds of a moving obstacle. Values the example does not print
 // (counts, field of view, lights, turns) are read in process from the scene the example built.
@@ -60,7 +60,7 @@ public class SpecialTests
 	static float Turn(Vector3 from, Vector3 to) { return (float)(Math.Atan2(Vector3.Cross(from, to).y, Vector3.Dot(from, to)) * 180 / Math.PI); }
 
 	[Fact]
-	public void A1_ArenaRunScoresReturnsItemsAndEndsWithItsResult()
+	public void ArenaRunScoresReturnsItemsAndEndsWithItsResult()
 	{
 		Play p = new Play(Arena).Run(Cmds(ToArena, "hit Enemy1 Hole1 2", "state Enemy1", "text ScoreCounter", "hit Player Star1 1", "state Star1",
 			"frames 300", "state Star1", "hit Player Hole2 2", "frames 40", "text LevelCmpScoresText", "state LevelCmpNextBtn", "state LevelCmpRestartBtn",
@@ -83,7 +83,7 @@ public class SpecialTests
 	}
 
 	[Fact]
-	public void S1_TutorialWakesItsBallsStageByStage()
+	public void TutorialWakesItsBallsStageByStage()
 	{
 		Play p = new Play().Run(Cmds(ToLevel, "click lsb1", "text LevelStartHelpWindowPanelDesc", "click OkBtn", "frames 400", "state EnemyBlue3",
 			"move EnemyBlue1 -6 -0.6 -4", "hit EnemyBlue1 Hole1 2", "frames 1", "text LevelStartHelpWindowPanelDesc", "tap 900 200", "frames 30", "state Player",
@@ -100,7 +100,7 @@ public class SpecialTests
 	}
 
 	[Fact]
-	public void S2_TheTriggerSendsLift30UpToItsStop()
+	public void TheTriggerSendsLift30UpToItsStop()
 	{
 		Play p = new Play(Lev30).Run(Cmds(ToLevel, "click lsb6", "frames 30", "state SpecialLift_30_1", "hit Player lift_trigger_30 1",
 			"frames 150", "state SpecialLift_30_1", "frames 300", "state SpecialLift_30_1", "state lift_trigger_30"));
@@ -110,7 +110,7 @@ public class SpecialTests
 	}
 
 	[Fact]
-	public void S3_Lift40RisesSpinsAndFliesThePlayerUp()
+	public void Lift40RisesSpinsAndFliesThePlayerUp()
 	{
 		Start(Lev40, Cmds(ToLevel, "click lsb4", "frames 30", "move Player 9 0.5 0", "hit Player lift_trigger_40 2", "frames 150"));
 		Assert.Contains("[scene] lev40", lines);
@@ -133,7 +133,7 @@ public class SpecialTests
 	}
 
 	[Fact]
-	public void S4_FallFromLevel42WidensTheViewAndBreaksTheIce()
+	public void FallFromLevel42WidensTheViewAndBreaksTheIce()
 	{
 		Start(Lev40, Cmds(ToLevel, "click lsb6", "frames 30", "move Player 0 205 2", "frames 1"));
 		Assert.Equal("[sound] windFallSound 0.5", lines.Last());
@@ -153,7 +153,7 @@ public class SpecialTests
 	}
 
 	[Fact]
-	public void S5_AHardHitShattersTheIce()
+	public void AHardHitShattersTheIce()
 	{
 		Start(Lev40, Cmds(ToLevel, "click lsb6", "frames 30", "hit Player PredictBreakableIce 2", "hit Enemy2 PredictBreakableIce (1) 3"));
 		Assert.Equal(new[] { "[sound] ballToIceCrackSound 1", "> hit Enemy2 PredictBreakableIce (1) 3", "[sound] ballToIceCrackSound 1" }, lines.TakeLast(3));
@@ -168,7 +168,7 @@ public class SpecialTests
 	}
 
 	[Fact]
-	public void S6_GenericObjectsMoveLightPassHideAndFace()
+	public void GenericObjectsMoveLightPassHideAndFace()
 	{
 		Start(new[] { "lvl0=1" }, Cmds(ToLevel, "click lsb2", "frames 30", "hit Player shield_wall 3", "hit Enemy1 shield_wall 3"));
 		Assert.True(lines.Contains("[host] no contact between Player and shield_wall") && lines.Contains("[host] no contact between Enemy1 and shield_wall"));
