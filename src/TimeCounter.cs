@@ -21,9 +21,9 @@ public class TimeCounter : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		float totalSecs = (float)LevelMain.timer;
-		string minsInt = Mathf.Floor(totalSecs/60).ToString("00");
-		string secsInt = Mathf.Floor(totalSecs%60).ToString("00");
-		gText.text = minsInt + ":" + secsInt;		
+		string minsText = Mathf.Floor(totalSecs/60).ToString("00");
+		string secsText = Mathf.Floor(totalSecs%60).ToString("00");
+		gText.text = minsText + ":" + secsText;		
 
 		m_FpsAccumulator++;
 		if (Time.realtimeSinceStartup > m_FpsNextPeriod)
